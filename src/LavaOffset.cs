@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class LavaOffset : MonoBehaviour {
+	private static LavaOffset singleton;
+	public UnityEngine.Vector2 vel = UnityEngine.Vector2.one;
+	public int sortingOrder;
+	private UnityEngine.Vector2 offset = UnityEngine.Vector2.zero;
+	private UnityEngine.Renderer render;
+	
+	void Start(){
+		render = GetComponent<Renderer>();
+		render.sortingOrder = sortingOrder;
+		// The offset goes on the shared material, so only the first instance drives it.
+		if(singleton == null){
+			singleton = this;
+		}else{
+			enabled = false;
+		}
+	}
+
+	void Update () {
+		offset += vel * Time.deltaTime;
+		render.sharedMaterial.SetTextureOffset("_MainTex", offset);
+	}
+}

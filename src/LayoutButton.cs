@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LayoutButton : MonoBehaviour {
+	public Sprite key1, key2, xbox, ps3;
+	SpriteRenderer render;
+
+	void Start(){
+		render = GetComponent<SpriteRenderer>();
+		// Polls four times a second so the prompt follows device changes. The method is called by
+		// name, so renaming it breaks this.
+		InvokeRepeating("update", 0, 0.25f);
+	}
+
+	void update(){
+		TDeviceStyle device = InputGame.deviceLayout;
+		if(device == TDeviceStyle.Keyboard1){
+			setSprite(key1);
+		}else if(device == TDeviceStyle.Keyboard2){
+			setSprite(key2);
+		}else if(device == TDeviceStyle.Xbox){
+			setSprite(xbox);
+		}else if(device == TDeviceStyle.Playstation){
+			setSprite(ps3);
+		}else {
+			// Unknown layouts fall back to the Xbox sprite.
+			setSprite(xbox);
+		}
+	}
+	void setSprite(Sprite spt){
+		render.sprite = spt;
+	}
+}

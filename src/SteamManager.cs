@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Only one per GameObject.
+/// </summary>
+[DisallowMultipleComponent]
+public class SteamManager : MonoBehaviour {
+}

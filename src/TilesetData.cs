@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[CreateAssetMenu]
+public class TilesetData : ScriptableObject
+{
+	public TilesetSprite[] tilesets;
+
+	/// <summary>
+	/// Sorts by source, ordinal by culture.
+	/// </summary>
+	[ContextMenu("Sort by source name")]
+	void sort()
+	{
+		List<TilesetSprite> lTilesets = new List<TilesetSprite>(tilesets);
+		lTilesets.Sort();
+		tilesets = lTilesets.ToArray();
+	}
+}
