@@ -79,7 +79,7 @@ public class BubbleDialog : MonoBehaviour {
 		singleton.gameObject.SetActive(false);
 	}
 
-	public static bool setText(string str, bool bBut, bool bArrow){
+	public static bool setText(string str, bool bBut = false, bool bArrow = false){
 		return singleton.setText2(str, bBut, bArrow, false);
 	}
 

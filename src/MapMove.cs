@@ -43,7 +43,7 @@ public class InstanceMove : MonoBehaviour, ItmxGroup, ITmxInstanced {
 	public WallCurve[] vCurves = new WallCurve[2];
 
 	float t;
-	public void play (float tStart) {
+	public void play (float tStart = 0) {
 		// The start is stored relative to the current level time, so the motion phase begins now.
 		this.tStart = tStart - Time.timeSinceLevelLoad;
 		enabled = true;

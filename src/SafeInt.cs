@@ -1,0 +1,7 @@
+/// <summary>
+/// A counter of StatsCurrent.
+/// </summary>
+public struct SafeInt
+{
+	public int value;
+}

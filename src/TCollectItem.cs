@@ -1,0 +1,1 @@
+public enum TCollectItem { coin, key, cap, heart, iceOrb }

@@ -1,0 +1,1 @@
+public enum TEnemie { bat, slimeStep, slimeJump, cocoon, butterfly, spin }

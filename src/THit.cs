@@ -1,0 +1,1 @@
+public enum THit { normal, fire, explosion, lava, smash, ice }

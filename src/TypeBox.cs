@@ -1,0 +1,1 @@
+public enum TypeBox { normal, explosive, treasure }

@@ -1,0 +1,5 @@
+// Replacement for InControl's InputDeviceClass.
+namespace InControl
+{
+	public enum InputDeviceClass { Unknown, Controller }
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Events.UnityEvent: listeners added in code, called in order.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	[Serializable]
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
+	}
+}

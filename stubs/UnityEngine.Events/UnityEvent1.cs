@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Events.UnityEvent<T0>: listeners added in code, called in order.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	[Serializable]
+	public class UnityEvent<T0>
+	{
+		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0); }
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.Tilemaps.TileBase.
+namespace UnityEngine.Tilemaps
+{
+	public class TileBase : ScriptableObject { }
+}

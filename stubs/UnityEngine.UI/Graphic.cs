@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.UI.Graphic: a UI element with a colour.
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+	}
+}

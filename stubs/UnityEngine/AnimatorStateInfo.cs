@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.AnimatorStateInfo.
+namespace UnityEngine
+{
+	public struct AnimatorStateInfo
+	{
+		readonly string state;
+
+		internal AnimatorStateInfo(string state) { this.state = state; }
+		public bool IsName(string name) { return state == name; }
+	}
+}

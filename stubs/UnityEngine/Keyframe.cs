@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.Keyframe: a key of an AnimationCurve.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+
+		public Keyframe(float time, float value) : this(time, value, 0, 0) { }
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
+		}
+	}
+}

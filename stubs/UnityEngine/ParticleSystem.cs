@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.ParticleSystem: records whether it plays.
+namespace UnityEngine
+{
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.ParticleSystemRenderer.
+namespace UnityEngine
+{
+	public class ParticleSystemRenderer : Renderer { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.RigidbodyType2D.
+namespace UnityEngine
+{
+	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+}

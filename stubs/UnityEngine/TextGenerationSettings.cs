@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.TextGenerationSettings.
+namespace UnityEngine
+{
+	public struct TextGenerationSettings
+	{
+		public int fontSize;
+	}
+}

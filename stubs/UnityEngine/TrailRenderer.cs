@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.TrailRenderer.
+namespace UnityEngine
+{
+	public class TrailRenderer : Renderer { }
+}
