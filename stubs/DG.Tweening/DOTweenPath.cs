@@ -1,5 +1,5 @@
 // Replacement for DOTween's DOTweenPath component: moves its object along the waypoints, starting
-// from where the object stood, forward or back on request.
+// from where the object stood (the waypoints are relative to it), forward or back on request.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,7 +30,7 @@ namespace DG.Tweening
 		Vector3 along(float t)
 		{
 			var points = new List<Vector3> { start };
-			points.AddRange(wps);
+			foreach (Vector3 wp in wps) points.Add(start + wp);
 			float length = 0;
 			for (int i = 1; i < points.Count; i++) length += Vector3.Distance(points[i - 1], points[i]);
 			float d = t * length;

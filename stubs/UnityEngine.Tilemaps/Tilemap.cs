@@ -20,6 +20,8 @@ namespace UnityEngine.Tilemaps
 			else cells[(position.x, position.y)] = tile;
 		}
 
+		public int GetUsedTilesCount() { return cells.Count; }
+
 		public TileBase GetTile(Vector3Int position) { return cells.TryGetValue((position.x, position.y), out TileBase t) ? t : null; }
 
 		/// <summary>The world box of each filled cell.</summary>

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.CompositeCollider2D: the union of the colliders on its object that it uses.
+// Stand-in for UnityEngine.CompositeCollider2D: the union of the colliders that it uses, those on
+// the same rigid body.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +9,10 @@ namespace UnityEngine
 	{
 		internal override IEnumerable<Bounds> boxes()
 		{
-			return GetComponents<Collider2D>().Where(c => c.usedByComposite && c != this).SelectMany(c => c.boxes());
+			Rigidbody2D body = attachedRigidbody;
+			return GetComponentsInChildren<Collider2D>(true)
+				.Where(c => c.usedByComposite && c != this && c.enabled && c.attachedRigidbody == body)
+				.SelectMany(c => c.boxes());
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Debug: log lines go to the console as they come.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,7 +20,7 @@ namespace UnityEngine
 		public static void LogError(object message) { write("Error: " + message); }
 		public static void LogException(Exception e)
 		{
-			string at = e.StackTrace == null ? string.Empty : e.StackTrace.Split('\n')[0].Trim();
+			string at = (e.StackTrace ?? string.Empty).Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.")) ?? string.Empty;
 			write("Exception: " + e.GetType().Name + ": " + e.Message + " " + at);
 		}
 		public static void DrawLine(Vector3 start, Vector3 end) { }

@@ -40,6 +40,12 @@ namespace UnityEngine
 
 		public static void registerScene(string name, Action build) { scenes[name] = build; }
 
+		/// <summary>A listener the editor would save with the event, so it is copied with a prefab.</summary>
+		public static void addPersistentListener(Events.UnityEvent unityEvent, Object target, string methodName)
+		{
+			unityEvent.calls.Add(new Events.PersistentCall { target = target, methodName = methodName });
+		}
+
 		/// <summary>Clears everything a run left behind: objects, timers, keys, contacts, time.</summary>
 		public static void reset()
 		{

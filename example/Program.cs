@@ -1,0 +1,162 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+using UnityEngine.UI;
+
+/// <summary>
+/// The host: starts a scene, runs the steps a user gives (keys, axes, waits, contacts, menu
+/// settings and clicks, editor commands) and prints what a player would see.
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+		string scene = args.Length > 0 && !args[0].Contains(':') && !args[0].Contains('*') && !Enum.TryParse(args[0], out KeyCode _) && args[0] != "print" && args[0] != "wait" ? args[0] : "editor";
+		start(scene);
+		foreach (string step in args.SkipWhile(a => a == scene))
+			if (!run(step)) { Console.WriteLine("Unknown step: " + step); return 1; }
+		Console.Write(state());
+		return 0;
+	}
+
+	/// <summary>Loads the scene and runs its first frame.</summary>
+	public static void start(string scene)
+	{
+		Scenes.register();
+		Host.loadScene(scene);
+		Host.step();
+	}
+
+	static GameObject find(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+	}
+
+	static GameObject player { get { return find("player.body"); } }
+
+	/// <summary>Runs one step; false when it is not understood.</summary>
+	public static bool run(string step)
+	{
+		string[] kv = step.Split(new[] { ':' }, 2);
+		string[] times = kv[0].Split('*');
+		int n = times.Length > 1 ? int.Parse(times[1]) : 1;
+		if (kv.Length == 1)
+		{
+			if (times[0] == "wait") Host.step(n);
+			else if (times[0] == "print") Console.Write(state());
+			else if (Enum.TryParse(times[0], out KeyCode key))
+			{
+				Host.hold(key, true);
+				Host.step(n);
+				Host.hold(key, false);
+			}
+			else return false;
+			return true;
+		}
+		string[] parts = kv[1].Split(',');
+		switch (kv[0])
+		{
+			case "axis":
+				string[] a = kv[1].Split('=');
+				Host.setAxis(a[0], float.Parse(a[1]));
+				return true;
+			case "touch":
+			case "untouch":
+				GameObject first = parts.Length > 1 ? find(parts[0]) : player, second = find(parts[parts.Length - 1]);
+				bool done = first != null && second != null && (kv[0] == "touch" ? Host.touch(first, second) : Host.untouch(first, second));
+				if (!done) Console.WriteLine("No contact: " + kv[1]);
+				Host.step();
+				return true;
+			case "set":
+				string[] s = kv[1].Split('=');
+				GameObject control = find(s[0]);
+				if (control?.GetComponent<Dropdown>() is Dropdown d) d.value = int.Parse(s[1]);
+				else if (control?.GetComponent<Slider>() is Slider sl) sl.value = float.Parse(s[1]);
+				else if (control?.GetComponent<Toggle>() is Toggle t) t.isOn = bool.Parse(s[1]);
+				else return false;
+				Host.step();
+				return true;
+			case "click":
+				Button b = find(kv[1])?.GetComponent<Button>();
+				if (b == null) return false;
+				b.onClick.Invoke();
+				Host.step();
+				return true;
+			case "command":
+				return command(parts[0], parts[1]);
+		}
+		return false;
+	}
+
+	/// <summary>Runs a [ContextMenu] method of a component on the object, or of the named asset.</summary>
+	static bool command(string target, string item)
+	{
+		object[] owners = target == "tilesets" ? new object[] { Prefabs.tilesets }
+			: target == "styles" ? new object[] { Scenes.styles }
+			: find(target)?.GetComponents<Component>() ?? new object[0];
+		foreach (object o in owners)
+			foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (m.GetCustomAttribute<ContextMenuAttribute>()?.itemName == item)
+				{
+					m.Invoke(o, null);
+					Console.WriteLine("Ran " + o.GetType().Name + "." + m.Name);
+					return true;
+				}
+		return false;
+	}
+
+	static bool game(MonoBehaviour c) { return c.GetType().Assembly == typeof(Player).Assembly; }
+
+	static string at(Vector3 p) { return "(" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + ")"; }
+
+	/// <summary>What a player would see now.</summary>
+	public static string state()
+	{
+		var o = new StringBuilder();
+		o.AppendLine("== scene " + Application.loadedLevelName + (InstanceManager.singleton ? "  map " + InstanceManager.singleton.mapId : ""));
+		Player p = UnityEngine.Object.FindObjectOfType<Player>();
+		if (p != null)
+		{
+			HUD hud = p.statusHud.hud;
+			o.AppendLine("player " + at(p.transform.position) + " velocity " + at(p.rigb.velocity) + " hp " + hud.hp.text + " coins " + hud.coins.text
+				+ " key " + hud.key.text + " caps " + hud.caps.text + " spell " + (hud.spell.gameObject.activeSelf ? hud.spell.fillAmount.ToString("0.00") : "off"));
+		}
+		GameObject bubble = find("bubble");
+		if (bubble != null) o.AppendLine("bubble: " + bubble.GetComponentInChildren<Text>().text.Replace("\n", " | "));
+		if (InstanceManager.singleton)
+		{
+			o.AppendLine("level:");
+			foreach (Transform t in InstanceManager.singleton.instanceMap.GetComponentsInChildren<Transform>())
+			{
+				if (t.parent == null || t.parent.GetComponents<MonoBehaviour>().Any(c => game(c) && !(c is InstanceMap || c is InstanceMove || c is InstanceHide || c is InstanceFloat)))
+					continue;
+				MonoBehaviour script = t.GetComponents<MonoBehaviour>().FirstOrDefault(game);
+				if (t.GetComponent<Tilemap>() is Tilemap map) o.AppendLine("  " + t.name + " tilemap " + at(t.position) + " " + map.GetUsedTilesCount() + " tiles");
+				else if (script != null) o.AppendLine("  " + t.name + " " + script.GetType().Name + " " + at(t.position));
+				else if (t.GetComponent<Collider2D>() != null || t.GetComponent<Renderer>() != null)
+					o.AppendLine("  " + t.name + " " + ((Component)t.GetComponent<Collider2D>() ?? t.GetComponent<Renderer>()).GetType().Name + " " + at(t.position));
+			}
+		}
+		foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
+		{
+			string value = s is Dropdown d ? d.value + " \"" + (d.captionText != null ? d.captionText.text : "") + "\" of " + string.Join("|", d.options.Select(x => x.text))
+				: s is Slider sl ? sl.value.ToString("0.##") : s is Toggle t ? t.isOn.ToString() : s.GetComponentInChildren<Text>()?.text;
+			o.AppendLine("  [" + s.name + "] " + value + (s.GetComponent<Image>()?.sprite is Sprite sp ? " (" + sp.name + ")" : ""));
+		}
+		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.GetComponent<LocalizedTextBase>() != null))
+			o.AppendLine("  " + t.name + ": " + t.text);
+		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+			o.AppendLine("  " + t.name + ": " + t.text);
+		if (Host.requestedScene != null) o.AppendLine("scene asked for: " + Host.requestedScene);
+		foreach (string key in new[] { "settings", "save0" })
+			if (PlayerPrefs.HasKey(key)) o.AppendLine("saved " + key + ": " + PlayerPrefs.GetString(key));
+		return o.ToString();
+	}
+}
