@@ -429,7 +429,6 @@ public static class Prefabs
 		with(t.gameObject.AddComponent<InstancePlatform>(), p =>
 		{
 			p.objRotate = with(obj("gear", t.transform).AddComponent<ObjRotate>(), r => { r.enabled = false; r.timeDisable = 0; });
-			p.enabled = false;
 		});
 		return t;
 	}
@@ -589,7 +588,8 @@ public static class Prefabs
 		return with(g.AddComponent<InstanceLava>(), l =>
 		{
 			l.enabled = false;
-			l.over = with(render(obj("surface", g.transform), "lava"), r => r.size = new Vector2(1, 0.5f));
+			l.over = with(render(obj("surface", g.transform), "lava"), r => { r.size = new Vector2(1, 0.5f); r.sharedMaterial = material("lava"); });
+			l.over.gameObject.AddComponent<LavaOffset>();
 			l.glow = with(render(obj("glow", g.transform), "glow"), r => r.size = new Vector2(1, 1));
 			l.prefPart = particles;
 		});

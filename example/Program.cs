@@ -132,7 +132,7 @@ public static class Program
 		if (bubble != null) o.AppendLine("bubble: " + bubble.GetComponentInChildren<Text>().text.Replace("\n", " | "));
 		if (InstanceManager.singleton)
 		{
-			o.AppendLine("level:");
+			o.AppendLine("level script: " + string.Join(", ", UnityEngine.Object.FindObjectOfType<SceneScriptManager>().lScripts.Select(x => x.GetType().Name)));
 			foreach (Transform t in InstanceManager.singleton.instanceMap.GetComponentsInChildren<Transform>())
 			{
 				if (t.parent == null || t.parent.GetComponents<MonoBehaviour>().Any(c => game(c) && !(c is InstanceMap || c is InstanceMove || c is InstanceHide || c is InstanceFloat)))

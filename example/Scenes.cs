@@ -161,7 +161,11 @@ public static class Scenes
 		Camera camera = with(obj("camera", root.transform, 0, 0, 0, "MainCamera").AddComponent<Camera>(), c =>
 		{
 			c.gameObject.AddComponent<CameraShake>();
-			with(c.gameObject.AddComponent<CameraFollow>(), f => { f.target = root.transform; f.offset = new Vector3(0, 1, 0); f.distance = 10; });
+			with(c.gameObject.AddComponent<CameraFollow>(), f =>
+			{
+				f.target = root.transform; f.offset = new Vector3(0, 1, 0); f.distance = 10;
+				f.limit = obj("camera.limit", null, 0, -7.5f).transform;
+			});
 			c.gameObject.AddComponent<RectViewManager>();
 			obj("glow camera", c.transform).AddComponent<Camera>().gameObject.AddComponent<CameraGlow>();
 		});

@@ -68,14 +68,20 @@ public class InstanceHide : MonoBehaviour, IUnicId, ItmxGroup, ITmxInstanced {
 		InstanceHide obj = InstanceManager.newPrefab (this, parent);
 		InstanceManager.initializeElement (manager, obj, gData);
 		manager.instanceMap.hides.Add (obj);
+		// Areas are numbered from 1 in map order, below the object ids, which step by 10.
+		obj.unicId = (uint)manager.instanceMap.hides.Count;
 		return obj.transform;
 	}
 	/// <summary>
-	/// Every direct child except the hide tilemap is switched off and kept in vActive, to be
-	/// switched on when the area opens.
+	/// Reads the area's map properties. Every direct child except the hide tilemap is switched off
+	/// and kept in vActive, beside the enemies already hidden inside, to be switched on when the
+	/// area opens.
 	/// </summary>
 	public void onTmxInstanced (InstanceManager manager, TMX.Properties prop) {
-		List<GameObject> vActive = new List<GameObject> ();
+		prop.tryBool ("bChest", out bChest, bChest);
+		prop.tryEnum<Ease> ("tCurve", out tCurve, tCurve);
+		prop.tryBool ("bSave", out bSave, bSave);
+		List<GameObject> vActive = new List<GameObject> (this.vActive);
 		foreach (Transform t in GetComponentsInChildren<Transform> ()) {
 			if (t.parent == transform && t != tilemapHide.transform) {
 				t.gameObject.SetActive (false);
@@ -117,12 +123,11 @@ public class InstanceHide : MonoBehaviour, IUnicId, ItmxGroup, ITmxInstanced {
 		}
 	}
 	/// <summary>
-	/// Only the overlap of this object's own position is tested, so the result does not depend on
-	/// obj; on success obj stays hidden until the area opens.
+	/// When obj stands inside the area it stays hidden until the area opens.
 	/// </summary>
 	public bool tryAndAdd(GameObject obj) {
 		Collider2D col = GetComponent<Collider2D>();
-		if (col.OverlapPoint (transform.position)) {
+		if (col.OverlapPoint (obj.transform.position)) {
 			List<GameObject> vG = new List<GameObject> (vActive);
 			vG.Add (obj);
 			obj.SetActive (false);

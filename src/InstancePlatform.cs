@@ -19,11 +19,13 @@ public class InstancePlatform : MonoBehaviour, IUnicId, ITmxLateInstanced {
 	
 
 	void Start (){
-		// A saved activation restarts it without recording the event again.
+		// A saved activation restarts it without recording the event again; otherwise it waits to
+		// be stepped on, unless its line is on.
 		if(SavePoint.contains(unicId, 0)){
 			activatePlatform(false);
 			return;
 		}
+		enabled = line != null && line.on;
 	}
 
 	#region implemented abstract members of InstanceLoader

@@ -57,12 +57,14 @@ public abstract class EngineTest : IDisposable
 	protected void run(params string[] steps)
 	{
 		foreach (string step in steps) Assert.True(Program.run(step), step);
-		Assert.Empty(log.Where(l => l.StartsWith("Exception")));
+		Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
 	}
 
+	/// <summary>The scene object of that name, active or not.</summary>
 	protected static GameObject find(string name)
 	{
-		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).First(g => g.name == name);
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.root).Distinct()
+			.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).First(g => g.name == name);
 	}
 
 	protected static T one<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
