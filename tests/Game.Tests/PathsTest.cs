@@ -14,6 +14,7 @@ public class PathsTest : EngineTest
 		Vector3 mermaid = find("mermaid(Clone)").transform.position;
 		run("wait*60");
 		Assert.Equal(start, platform.position);
+		Assert.InRange(find("move.lift").transform.localPosition.y, 0.9f, 1.1f);
 
 		run("touch:player.jump,movePlatform(Clone)", "wait*149");
 		Assert.Equal(new Vector3(8.25f, -7.75f, 0), platform.position);
@@ -21,7 +22,6 @@ public class PathsTest : EngineTest
 		Assert.Equal(new Vector2(1.75f + 3, -10.5f), (Vector2)player.position);
 
 		Assert.Equal(0, lift.y, 2);
-		Assert.Equal(2, find("move.lift").transform.localPosition.y, 3);
 		Assert.NotEqual(mermaid, find("mermaid(Clone)").transform.position);
 	}
 
