@@ -128,6 +128,11 @@ public static class Program
 			o.AppendLine("player " + at(p.transform.position) + " velocity " + at(p.rigb.velocity) + " hp " + hud.hp.text + " coins " + hud.coins.text
 				+ " key " + hud.key.text + " caps " + hud.caps.text + " spell " + (hud.spell.gameObject.activeSelf ? hud.spell.fillAmount.ToString("0.00") : "off"));
 		}
+		if (Camera.main != null) o.AppendLine("camera " + at(Camera.main.transform.position));
+		if (InstanceManager.singleton)
+			o.AppendLine("water " + ShaderSetManager.WaterAO.GetVector("_WaterBounds1") + " lava " + ShaderSetManager.Lava.GetVector("_WaterBounds1"));
+		if (Host.sounds.Count > 0) o.AppendLine("sounds: " + string.Join(", ", Host.sounds));
+		Host.sounds.Clear();
 		GameObject bubble = find("bubble");
 		if (bubble != null) o.AppendLine("bubble: " + bubble.GetComponentInChildren<Text>().text.Replace("\n", " | "));
 		if (InstanceManager.singleton)
