@@ -102,12 +102,12 @@ public static class Prefabs
 		return c;
 	}
 
-	static Tilemap tilemap(string name, bool collider, bool trigger = false)
+	static Tilemap tilemap(string name, bool collider)
 	{
 		GameObject g = obj(name);
 		Tilemap map = g.AddComponent<Tilemap>();
 		g.AddComponent<TilemapRenderer>();
-		if (collider) with(g.AddComponent<TilemapCollider2D>(), c => c.isTrigger = trigger);
+		if (collider) g.AddComponent<TilemapCollider2D>();
 		return map;
 	}
 
@@ -289,7 +289,7 @@ public static class Prefabs
 		var t = ScriptableObject.CreateInstance<InstanceTable>();
 		t.prefTilemap = tilemap("tilemap", false);
 		t.prefTilemapBlock = block("block");
-		t.prefTilemapWater = with(tilemap("water", true, true), w => { w.gameObject.layer = water; w.tag = "water"; });
+		t.prefTilemapWater = with(tilemap("water", true), w => { w.gameObject.layer = water; w.tag = "water"; });
 		t.prefTileObject = render(obj("tile object"), "decor");
 		t.prefBox = box(obj("box collider", null, 0, 0, solid), 1, 1, false);
 		t.prefPoly = obj("poly collider", null, 0, 0, solid).AddComponent<PolygonCollider2D>();

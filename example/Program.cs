@@ -18,12 +18,17 @@ public static class Program
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
-		string scene = args.Length > 0 && !args[0].Contains(':') && !args[0].Contains('*') && !Enum.TryParse(args[0], out KeyCode _) && args[0] != "print" && args[0] != "wait" ? args[0] : "editor";
+		string scene = args.Length > 0 && !isStep(args[0]) ? args[0] : "editor";
 		start(scene);
-		foreach (string step in args.SkipWhile(a => a == scene))
+		foreach (string step in args.Skip(args.Length > 0 && args[0] == scene ? 1 : 0))
 			if (!run(step)) { Console.WriteLine("Unknown step: " + step); return 1; }
 		Console.Write(state());
 		return 0;
+	}
+
+	static bool isStep(string arg)
+	{
+		return arg.IndexOfAny(new[] { ':', '*', '+' }) >= 0 || arg == "wait" || arg == "print" || Enum.TryParse(arg, out KeyCode _);
 	}
 
 	/// <summary>Loads the scene and runs its first frame.</summary>
@@ -51,11 +56,12 @@ public static class Program
 		{
 			if (times[0] == "wait") Host.step(n);
 			else if (times[0] == "print") Console.Write(state());
-			else if (Enum.TryParse(times[0], out KeyCode key))
+			else if (times[0].Split('+').All(k => Enum.TryParse(k, out KeyCode _)))
 			{
-				Host.hold(key, true);
+				KeyCode[] keys = times[0].Split('+').Select(k => Enum.Parse<KeyCode>(k)).ToArray();
+				foreach (KeyCode key in keys) Host.hold(key, true);
 				Host.step(n);
-				Host.hold(key, false);
+				foreach (KeyCode key in keys) Host.hold(key, false);
 			}
 			else return false;
 			return true;
@@ -155,6 +161,12 @@ public static class Program
 				: s is Slider sl ? sl.value.ToString("0.##") : s is Toggle t ? t.isOn.ToString() : s.GetComponentInChildren<Text>()?.text;
 			o.AppendLine("  [" + s.name + "] " + value + (s.GetComponent<Image>()?.sprite is Sprite sp ? " (" + sp.name + ")" : ""));
 		}
+		if (UnityEngine.Object.FindObjectOfType<InControl.InControlInputModule>() is InControl.InControlInputModule module && module.SubmitAction != null)
+			o.AppendLine("menu input: submit " + module.SubmitAction.IsPressed + " cancel " + module.CancelAction.IsPressed + " move " + at(new Vector2(module.MoveAction.X, module.MoveAction.Y)));
+		foreach (LayoutButtonUI b in UnityEngine.Object.FindObjectsOfType<LayoutButtonUI>()) o.AppendLine("  " + b.name + ": " + b.GetComponent<Image>().sprite?.name);
+		foreach (LayoutButton b in UnityEngine.Object.FindObjectsOfType<LayoutButton>()) o.AppendLine("  " + b.name + ": " + b.GetComponent<SpriteRenderer>().sprite?.name);
+		foreach (LayoutButtonActive b in UnityEngine.Object.FindObjectsOfType<LayoutButtonActive>())
+			o.AppendLine("  " + b.name + ": " + string.Join(" ", b.GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name)));
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.GetComponent<LocalizedTextBase>() != null))
 			o.AppendLine("  " + t.name + ": " + t.text);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())

@@ -8,10 +8,10 @@ public class Actor : MonoBehaviour
 {
 	public Animator anim;
 	public Player player;
-	public StMove stMove = new StMove();
-	public StRoll stRoll = new StRoll();
-	public StClimb stClimb = new StClimb();
-	public StBow stBow = new StBow();
+	public StMove stMove = new StMove { animName = "move" };
+	public StRoll stRoll = new StRoll { animName = "roll", time = 0.5f };
+	public StClimb stClimb = new StClimb { animName = "climb" };
+	public StBow stBow = new StBow { animName = "bow", time = 0.3f };
 
 	State state;
 	ILadder ladder;
