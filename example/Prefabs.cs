@@ -200,7 +200,7 @@ public static class Prefabs
 		var a = ScriptableObject.CreateInstance<AssetsTable>();
 		a.coin = clip("coin"); a.save = clip("save"); a.buy = clip("buy"); a.bat = clip("bat");
 		a.prefCoin = coinBounce("coin drop", TCollectItem.coin, 1, true);
-		a.prefCap = coinBounce("cap drop", TCollectItem.cap, 0, true);
+		a.prefCap = with(coinBounce("cap drop", TCollectItem.cap, 0, true), c => c.permanentEvent = true);
 		a.prefHeart = with(coinBounce("heart drop", TCollectItem.heart, 0, false), h => h.permanentEvent = true);
 		a.prefBox1 = box(TypeBox.normal, "box opened");
 		a.prefHit = render(obj("hit"), "glow");
@@ -269,7 +269,7 @@ public static class Prefabs
 		foreach (string n in names)
 		{
 			bool view = n == "view" || n == "awake";
-			Collider2DCheck c = check(n, p.transform, n == "hole" || n == "wall" ? -0.3f : 0, n == "hole" || n == "jump" ? -0.3f : 0,
+			Collider2DCheck c = check(p.name + "." + n, p.transform, n == "hole" || n == "wall" ? -0.3f : 0, n == "hole" || n == "jump" ? -0.3f : 0,
 				view ? 3 : 0.15f, n == "water" ? 1 << water : solidMask, p, n == "water" ? "water" : "Untagged");
 			typeof(Colliders).GetField(n).SetValue(p.cols, c);
 			checks.Add(c);

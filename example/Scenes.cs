@@ -94,13 +94,18 @@ public static class Scenes
 		manager.player = player.GetComponent<InstanceTile>();
 		manager.tilesetTable = tilesets;
 		manager.instanceTable = table;
-		manager.bg = new InstanceManager.BG
-		{
-			top = render(obj("bg.top"), "stone").transform, bot = render(obj("bg.bot"), "stone").transform,
-			left = render(obj("bg.left"), "stone").transform, right = render(obj("bg.right"), "stone").transform
-		};
+		manager.bg = new InstanceManager.BG { top = border("bg.top"), bot = border("bg.bot"), left = border("bg.left"), right = border("bg.right") };
 		manager.lManagers.AddRange(new Component[] { music, shaders, player.camera.GetComponent<RectViewManager>(), scripts });
 		if (!editor) manager.loadInGame("map" + n + ".tmx");
+	}
+
+	/// <summary>A strip around the map: whatever falls into it dies.</summary>
+	static Transform border(string name)
+	{
+		GameObject g = render(obj(name), "stone").gameObject;
+		box(g, 1, 1, true);
+		g.AddComponent<SetDie>();
+		return g.transform;
 	}
 
 	static HUD hudCanvas()
@@ -151,6 +156,13 @@ public static class Scenes
 		var cols = with(body.AddComponent<Colliders>(), c => { c.rigb = rb; c.capsule = capsule; });
 		body.AddComponent<GetHit>().callback = status;
 		body.AddComponent<GetHitItem>().callback = p;
+		with(body.AddComponent<GetBlockHit>(), g => { g.callback = status; g.relativeVelocity = 8; });
+		with(obj("player.crush", body.transform, 0, 0.3f, 0, "block").AddComponent<GetTriggerKill>(), k =>
+		{
+			k.callback = status;
+			k._tHit = THit.smash;
+			with(k.gameObject.AddComponent<BoxCollider2D>(), c => { c.size = new Vector2(0.2f, 0.2f); c.isTrigger = true; });
+		});
 		Actor actor = with(body.AddComponent<Actor>(), a => { a.anim = anim; a.player = p; });
 		cols.jump = check("player.jump", body.transform, 0, -0.45f, 0.15f, solidMask, p);
 		cols.wall = check("player.wall", body.transform, 0.25f, 0, 0.1f, solidMask, p);

@@ -26,6 +26,10 @@ public abstract class EngineTest : IDisposable
 		Host.reset();
 		PlayerPrefs.DeleteAll();
 		set(typeof(SavePoint), "mapId", string.Empty);
+		SavePoint.statueId = 0;
+		SavePoint.numCaps = SavePoint.key = SavePoint.numLifes = 0;
+		foreach (string list in new[] { "lEvents", "lNewEvents" })
+			((List<uint>)typeof(SavePoint).GetField(list, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		set(typeof(LoadInGame), "mapName", "map1.tmx");
 		set(typeof(SaveMaster), "_saveSlot", null);
 		set(typeof(GameMaster), "_saveSettings", null);
