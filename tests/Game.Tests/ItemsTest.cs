@@ -38,6 +38,6 @@ public class ItemsTest : EngineTest
 		Assert.Equal("0", hud.coins.text);
 		run("wait*30", "touch:coin drop(Clone)", "touch:coin drop(Clone)");
 		Assert.Equal("2", hud.coins.text);
-		Assert.Equal(1, Object.FindObjectsOfType<CoinBounce>().Length);
+		Assert.Single(Object.FindObjectsOfType<CoinBounce>());
 	}
 }
