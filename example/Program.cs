@@ -171,6 +171,8 @@ public static class Program
 			o.AppendLine("  " + t.name + ": " + t.text);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
 			o.AppendLine("  " + t.name + ": " + t.text);
+		if (UnityEngine.Object.FindObjectOfType<ButtonLevel>() != null)
+			o.AppendLine("progress: " + SaveMaster.countUnlockedLevel() + " levels cleared, " + SaveMaster.countChests() + " caps");
 		if (Host.requestedScene != null) o.AppendLine("scene asked for: " + Host.requestedScene);
 		foreach (string key in new[] { "settings", "save0" })
 			if (PlayerPrefs.HasKey(key)) o.AppendLine("saved " + key + ": " + PlayerPrefs.GetString(key));

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using static Prefabs;
 
 /// <summary>
-/// The scenes as the editor saved them: "editor" (the map-testing scene), "menu", and the level
-/// scenes "map01" … "map06", each built from its map with its level script.
+/// The scenes as the editor saved them: "editor" (the map-testing scene), "intro", "menu", and the
+/// level scenes "map01" … "map06", each built from its map with its level script.
 /// </summary>
 public static class Scenes
 {
@@ -16,6 +16,7 @@ public static class Scenes
 	{
 		Host.registerScene("editor", () => level(1, null, true));
 		Host.registerScene("menu", menu);
+		Host.registerScene("intro", intro);
 		System.Type[] scripts = { null, typeof(ScriptMapA), typeof(ScriptMapB), typeof(ScriptMapC), typeof(ScriptMapD), typeof(ScriptMapE) };
 		for (int i = 0; i < scripts.Length; i++)
 		{
@@ -224,6 +225,14 @@ public static class Scenes
 			spell.lOrbs.Add(orb);
 		}
 		return spell;
+	}
+
+	// ---- intro: a title that moves on to the menu ----
+
+	static void intro()
+	{
+		with(obj("intro").AddComponent<LoadScene>(), l => l.scene = "menu");
+		text("title", obj("title").transform, "Press").gameObject.AddComponent<LocalizedText>();
 	}
 
 	// ---- menu ----
