@@ -39,9 +39,11 @@ public static class Program
 		Host.step();
 	}
 
-	static GameObject find(string name)
+	static GameObject find(string name, bool includeInactive = false)
 	{
-		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => includeInactive ? t.root : t).Distinct()
+			.SelectMany(t => includeInactive ? t.GetComponentsInChildren<Transform>(true) : new[] { t })
+			.Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 	}
 
 	static GameObject player { get { return find("player.body"); } }
@@ -106,7 +108,7 @@ public static class Program
 	{
 		object[] owners = target == "tilesets" ? new object[] { Prefabs.tilesets }
 			: target == "styles" ? new object[] { Scenes.styles }
-			: find(target)?.GetComponents<Component>() ?? new object[0];
+			: find(target, true)?.GetComponents<Component>() ?? new object[0];
 		foreach (object o in owners)
 			foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (m.GetCustomAttribute<ContextMenuAttribute>()?.itemName == item)
@@ -170,7 +172,7 @@ public static class Program
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.GetComponent<LocalizedTextBase>() != null))
 			o.AppendLine("  " + t.name + ": " + t.text);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
-			o.AppendLine("  " + t.name + ": " + t.text);
+			o.AppendLine("  " + t.name + ": " + t.text.Replace("\n", " | "));
 		if (UnityEngine.Object.FindObjectOfType<ButtonLevel>() != null)
 			o.AppendLine("progress: " + SaveMaster.countUnlockedLevel() + " levels cleared, " + SaveMaster.countChests() + " caps");
 		if (Host.requestedScene != null) o.AppendLine("scene asked for: " + Host.requestedScene);

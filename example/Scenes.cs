@@ -41,7 +41,11 @@ public static class Scenes
 		with(obj("game").AddComponent<GameMaster>(), g =>
 		{
 			g.gameSettings = ScriptableObject.CreateInstance<GameSettings>();
-			g.audioSettings = with(ScriptableObject.CreateInstance<AudioSettings>(), a => a.audioMixer = new AudioMixer());
+			g.audioSettings = with(ScriptableObject.CreateInstance<AudioSettings>(), a =>
+			{
+				a.audioMixer = new AudioMixer();
+				a.volumeCurve = new AnimationCurve(new Keyframe(0, -80, 0, 160), new Keyframe(0.5f, -6, 40, 40), new Keyframe(1, 0));
+			});
 			g.videoSettings = ScriptableObject.CreateInstance<VideoSettings>();
 		});
 	}
@@ -281,7 +285,8 @@ public static class Scenes
 			l.xbox = obj("stick", l.transform); l.ps3 = obj("ps stick", l.transform);
 		});
 		with(obj("sign", panel.transform).AddComponent<TextMesh>(), t => t.text = "Press").gameObject.AddComponent<LocalizedTextMesh>();
-		with(obj("sign.event", panel.transform).AddComponent<TextMesh>(), t => t.text = "Levels").gameObject.AddComponent<LocalizedTextMeshEvent>();
+		with(with(obj("sign.event", panel.transform).AddComponent<TextMesh>(), t => t.text = "Levels").gameObject.AddComponent<LocalizedTextMeshEvent>(),
+			e => e.onUpdate.AddListener(e.breakAll));
 
 		GameObject levels = obj("levels");
 		levels.AddComponent<Canvas>();
