@@ -211,6 +211,8 @@ public static class Prefabs
 			with(blast.AddComponent<CircleCollider2D>(), c => { c.radius = 1; c.isTrigger = true; });
 			with(blast.AddComponent<SetHit>(), s => { s._tHit = THit.explosion; s._damage = 2; });
 			p.cols = new Collider2D[] { blast.GetComponent<Collider2D>() };
+			p.gameObject.AddComponent<AudioSource>();
+			p.gameObject.AddComponent<AudioPlay>().clip = new[] { clip("boom 1"), clip("boom 2") };
 		});
 		a.prefSplash = inactive(render(obj("splash"), "water").gameObject);
 		a.prefIceBreak = render(obj("ice break"), "stone").gameObject;

@@ -4,6 +4,5 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public ColorBlock colors;
-		public bool interactable = true;
 	}
 }

@@ -5,7 +5,7 @@ namespace UnityEngine.UI
 {
 	public class Slider : Selectable
 	{
-		public float minValue, maxValue = 1;
+		public float maxValue = 1;
 		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 		[SerializeField] float m_Value;
 
@@ -14,7 +14,7 @@ namespace UnityEngine.UI
 			get { return m_Value; }
 			set
 			{
-				value = Mathf.Clamp(value, minValue, maxValue);
+				value = Mathf.Clamp(value, 0, maxValue);
 				if (m_Value == value) return;
 				m_Value = value;
 				onValueChanged.Invoke(value);

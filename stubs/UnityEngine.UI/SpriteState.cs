@@ -4,8 +4,5 @@ using System;
 namespace UnityEngine.UI
 {
 	[Serializable]
-	public struct SpriteState
-	{
-		public Sprite highlightedSprite, pressedSprite, disabledSprite;
-	}
+	public struct SpriteState { }
 }

@@ -16,7 +16,5 @@ namespace UnityEngine
 				if (value) Host.activate(this); else Host.deactivate(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 }

@@ -4,14 +4,11 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider { get; }
-		public Collider2D otherCollider { get; }
 		public Vector2 relativeVelocity { get; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 
-		internal Collision2D(Collider2D collider, Collider2D otherCollider, Vector2 relativeVelocity)
+		internal Collision2D(Collider2D collider, Vector2 relativeVelocity)
 		{
 			this.collider = collider;
-			this.otherCollider = otherCollider;
 			this.relativeVelocity = relativeVelocity;
 		}
 	}

@@ -227,11 +227,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 		}
 
-		internal static bool isInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
 		static void runInvokes()
 		{
 			foreach (Invocation i in invokes.OrderBy(i => i.time).ToList())
@@ -300,8 +295,8 @@ namespace UnityEngine
 			{
 				Vector2 va = ca.attachedRigidbody ? ca.attachedRigidbody.velocity : Vector2.zero;
 				Vector2 vb = cb.attachedRigidbody ? cb.attachedRigidbody.velocity : Vector2.zero;
-				sendAll(a, "OnCollisionEnter2D", new Collision2D(cb, ca, vb - va));
-				sendAll(b, "OnCollisionEnter2D", new Collision2D(ca, cb, va - vb));
+				sendAll(a, "OnCollisionEnter2D", new Collision2D(cb, vb - va));
+				sendAll(b, "OnCollisionEnter2D", new Collision2D(ca, va - vb));
 			}
 			return true;
 		}

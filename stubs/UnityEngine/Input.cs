@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return now.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return now.Contains(key) && !before.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !now.Contains(key) && before.Contains(key); }
 		public static float GetAxis(string axisName) { return Host.axes.TryGetValue(axisName, out float v) ? v : 0; }
 	}
 }

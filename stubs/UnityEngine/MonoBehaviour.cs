@@ -9,7 +9,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Host.cancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Host.cancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Host.isInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.startRoutine(this, routine); }
 		public void StopAllCoroutines() { Host.stopRoutines(this); }
 		public static void print(object message) { Debug.Log(message); }

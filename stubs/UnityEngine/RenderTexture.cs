@@ -1,8 +1,8 @@
-// Stand-in for UnityEngine.RenderTexture: a camera's target, only its size is kept.
+// Stand-in for UnityEngine.RenderTexture: a camera's target, blank.
 namespace UnityEngine
 {
 	public sealed class RenderTexture : Texture
 	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		public RenderTexture(int width, int height, int depth) { }
 	}
 }

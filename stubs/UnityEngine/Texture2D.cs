@@ -1,8 +1,8 @@
-// Stand-in for UnityEngine.Texture2D: blank, only its size is kept.
+// Stand-in for UnityEngine.Texture2D: blank.
 namespace UnityEngine
 {
 	public sealed class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeScale { get; set; } = 1;
-		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime { get { return deltaTime; } }
 
 		internal static void advance()
@@ -17,14 +16,12 @@ namespace UnityEngine
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
 			unscaledTime += Host.frameTime;
-			frameCount++;
 		}
 
 		internal static void reset()
 		{
 			deltaTime = time = timeSinceLevelLoad = unscaledTime = 0;
 			timeScale = 1;
-			frameCount = 0;
 		}
 	}
 }

@@ -36,9 +36,12 @@ public class MusicTest : EngineTest
 	}
 
 	[Fact]
-	public void effectsPlayThroughGameAssets()
+	public void effectsPlayThroughGameAssetsOrTheirOwnSource()
 	{
 		play("editor", "touch:coin(Clone)", "Space");
 		Assert.Equal(new[] { "coin", "jump" }, Host.sounds.FindAll(s => s == "coin" || s == "jump"));
+		run("Z", "touch:arrow(Clone),boxExplosive(Clone)", "wait*31");
+		Assert.Contains(Host.sounds, s => s.StartsWith("boom"));
+		Assert.InRange(one<Pow>().GetComponent<AudioSource>().pitch, 0.9f, 1.1f);
 	}
 }
