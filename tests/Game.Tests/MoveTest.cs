@@ -35,6 +35,10 @@ public class MoveTest : EngineTest
 		player.transform.position += Vector3.up * 3;
 		run("wait", "Space");
 		Assert.Equal(0, player.rigb.velocity.y);
+
+		player.transform.position = new Vector3(23.7f, -7.25f, 0);
+		run("wait", "Space");
+		Assert.Equal(5, player.rigb.velocity.y);
 	}
 
 	[Fact]

@@ -22,6 +22,8 @@ public class PathsTest : EngineTest
 		Assert.Equal(new Vector2(1.75f + 3, -10.5f), (Vector2)player.position);
 
 		Assert.Equal(0, lift.y, 2);
+		InstanceMove rail = find("move.rail").GetComponent<InstanceMove>();
+		Assert.Equal(rail.line.overTime(Time.timeSinceLevelLoad + rail.tStart), rail.transform.localPosition);
 		Assert.NotEqual(mermaid, find("mermaid(Clone)").transform.position);
 	}
 

@@ -14,7 +14,9 @@ public class SecretAreaTest : EngineTest
 		Assert.False(secret.activeInHierarchy);
 		Assert.False(slime.activeSelf);
 
+		Transform chest = find("chest").transform;
 		run("touch:hide.area", "wait*14");
+		Assert.InRange(chest.localPosition.y, 0.01f, 0.49f);
 		Assert.InRange(area.GetComponent<Tilemap>().color.a, 0.05f, 0.95f);
 		Assert.True(slime.activeSelf);
 		run("wait*16");

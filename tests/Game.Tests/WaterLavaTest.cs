@@ -18,6 +18,10 @@ public class WaterLavaTest : EngineTest
 		Assert.Equal(new Vector4(-9999.5f, -11, 9999.5f, -9999.5f), ShaderSetManager.LavaIn.GetVector("_WaterBounds1"));
 		Assert.Equal(new Vector2(32 + 30, 0.5f), find("surface").GetComponent<SpriteRenderer>().size);
 
+		lava.transform.position += Vector3.right;
+		run("wait");
+		Assert.Equal(15.5f, lava.transform.position.x);
+
 		Vector2 offset = ShaderSetManager.Lava.GetTextureOffset("_MainTex");
 		run("wait*30");
 		Assert.True(ShaderSetManager.Lava.GetTextureOffset("_MainTex").x > offset.x);
@@ -54,5 +58,10 @@ public class WaterLavaTest : EngineTest
 		Assert.InRange((camera.position - still).magnitude, 0.001f, 0.1f);
 		run("wait");
 		Assert.Equal(still.x, camera.position.x, 3);
+
+		one<Player>().transform.position = new Vector3(20, -10.5f, 0);
+		Host.sounds.Clear();
+		run("wait*60", "untouch:impact(Clone),block.lift", "touch:impact(Clone),block.lift", "wait");
+		Assert.DoesNotContain("impact", Host.sounds);
 	}
 }
