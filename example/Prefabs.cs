@@ -29,7 +29,7 @@ public static class Prefabs
 	static readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
 	static readonly Dictionary<string, Material> materials = new Dictionary<string, Material>();
 
-	public static readonly string[][] tilesetSprites =
+	static readonly string[][] tilesetSprites =
 	{
 		new[] { "ground", "platform", "water", "lava", "stone", "decor", "hide", "glow" },
 		new[] { "coin", "key", "cap", "heart", "iceOrb", "box", "boxExplosive", "boxTreasure", "bat", "slimeStep", "slimeJump",
@@ -265,18 +265,15 @@ public static class Prefabs
 		return p;
 	}
 
-	static Collider2DCheck[] enemyChecks(Pawn p, params string[] names)
+	static void enemyChecks(Pawn p, params string[] names)
 	{
-		var checks = new List<Collider2DCheck>();
 		foreach (string n in names)
 		{
 			bool view = n == "view" || n == "awake";
 			Collider2DCheck c = check(p.name + "." + n, p.transform, n == "hole" || n == "wall" ? -0.3f : 0, n == "hole" || n == "jump" ? -0.3f : 0,
 				view ? 3 : 0.15f, n == "water" ? 1 << water : solidMask, p, n == "water" ? "water" : "Untagged");
 			typeof(Colliders).GetField(n).SetValue(p.cols, c);
-			checks.Add(c);
 		}
-		return checks.ToArray();
 	}
 
 	static InstanceEnemie enemyTile(string tile)

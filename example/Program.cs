@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 
@@ -39,11 +40,11 @@ public static class Program
 		Host.step();
 	}
 
-	static GameObject find(string name, bool includeInactive = false)
+	public static GameObject find(string name, bool includeInactive = false)
 	{
-		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => includeInactive ? t.root : t).Distinct()
-			.SelectMany(t => includeInactive ? t.GetComponentsInChildren<Transform>(true) : new[] { t })
-			.Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+		return (includeInactive
+			? SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(g => g.GetComponentsInChildren<Transform>(true))
+			: UnityEngine.Object.FindObjectsOfType<Transform>()).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 	}
 
 	static GameObject player { get { return find("player.body"); } }

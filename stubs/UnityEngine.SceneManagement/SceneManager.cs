@@ -5,5 +5,6 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { Host.requestScene(sceneName); }
+		public static Scene GetActiveScene() { return new Scene(); }
 	}
 }

@@ -67,8 +67,7 @@ public abstract class EngineTest : IDisposable
 	/// <summary>The scene object of that name, active or not.</summary>
 	protected static GameObject find(string name)
 	{
-		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.root).Distinct()
-			.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).First(g => g.name == name);
+		return Program.find(name, true) ?? throw new InvalidOperationException("No object " + name);
 	}
 
 	protected static T one<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
