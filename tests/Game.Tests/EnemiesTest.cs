@@ -41,6 +41,10 @@ public class EnemiesTest : EngineTest
 		run("touch:slimeStep.view,player.body", "wait");
 		Assert.Equal(3, step.rigb.velocity.x);
 
+		step.transform.position = new Vector3(16.2f, -10.75f, 0);
+		run("wait");
+		Assert.Equal(1, step.dir);
+
 		SlimeJump jump = one<SlimeJump>();
 		run("wait*90");
 		Assert.Equal(9, jump.rigb.velocity.y);
@@ -55,6 +59,21 @@ public class EnemiesTest : EngineTest
 		Assert.Null(one<Cocoon>());
 		Assert.NotNull(one<Pow>());
 		Assert.Single(Object.FindObjectsOfType<CoinBounce>());
+	}
+
+	[Fact]
+	public void aButterflyChasesThePlayerThenExplodes()
+	{
+		play("editor");
+		one<Player>().transform.position = new Vector3(17, -10.5f, 0);
+		run("wait*2", "touch:butterfly.view,player.body", "wait");
+		Butterfly butterfly = one<Butterfly>();
+		Assert.True(butterfly.alert.activeSelf);
+		Assert.False(butterfly.GetComponent<RectView>().enabled);
+		run("wait*150");
+		Assert.False(butterfly);
+		Assert.NotNull(one<Pow>());
+		Assert.Contains("Stat kills +1", log);
 	}
 
 	[Fact]
