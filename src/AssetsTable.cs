@@ -49,18 +49,14 @@ public class AssetsTable : ScriptableObject
 			newObj(singleton.prefCoin, pos, parent);
 	}
 
-	public static CoinBounce instantiateCap(Vector3 pos, Transform parent, uint unicId)
+	public static void instantiateCap(Vector3 pos, Transform parent, uint unicId)
 	{
-		CoinBounce cap = newObj(singleton.prefCap, pos, parent);
-		cap.unicId = unicId;
-		return cap;
+		newObj(singleton.prefCap, pos, parent).unicId = unicId;
 	}
 
-	public static CoinBounce instantiateHeart(Vector3 pos, Transform parent, uint unicId)
+	public static void instantiateHeart(Vector3 pos, Transform parent, uint unicId)
 	{
-		CoinBounce heart = newObj(singleton.prefHeart, pos, parent);
-		heart.unicId = unicId;
-		return heart;
+		newObj(singleton.prefHeart, pos, parent).unicId = unicId;
 	}
 
 	/// <summary>
@@ -78,9 +74,9 @@ public class AssetsTable : ScriptableObject
 		return hit;
 	}
 
-	public static Pow instantiatePow(Vector3 pos, Transform parent)
+	public static void instantiatePow(Vector3 pos, Transform parent)
 	{
-		return newObj(singleton.prefPow, pos, parent);
+		newObj(singleton.prefPow, pos, parent);
 	}
 
 	public static GameObject instantiateSplash(Vector3 pos, Transform parent)
@@ -98,19 +94,20 @@ public class AssetsTable : ScriptableObject
 		Destroy(newObj(singleton.prefOrbBreak, pos, null), 1f);
 	}
 
-	static IceCube newIce(IceCube pref, Vector3 pos, Transform parent, uint unicId)
+	/// <summary>
+	/// The frozen enemy keeps its id, so breaking the cube counts as its death.
+	/// </summary>
+	static void newIce(IceCube pref, Vector3 pos, Transform parent, uint unicId)
 	{
-		IceCube ice = newObj(pref, pos, parent);
-		ice.unicId = unicId;
-		return ice;
+		newObj(pref, pos, parent).unicId = unicId;
 	}
 
-	public static IceCube instantiateIceBat(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceBat, pos, parent, unicId); }
-	public static IceCube instantiateIceSlimeStep(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceSlimeStep, pos, parent, unicId); }
-	public static IceCube instantiateIceSlimeJump(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceSlimeJump, pos, parent, unicId); }
-	public static IceCube instantiateIceCocoon(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceCocoon, pos, parent, unicId); }
-	public static IceCube instantiateIceButterfly(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceButterfly, pos, parent, unicId); }
-	public static IceCube instantiateIceSpin(Vector3 pos, Transform parent, uint unicId) { return newIce(singleton.iceSpin, pos, parent, unicId); }
+	public static void instantiateIceBat(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceBat, pos, parent, unicId); }
+	public static void instantiateIceSlimeStep(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceSlimeStep, pos, parent, unicId); }
+	public static void instantiateIceSlimeJump(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceSlimeJump, pos, parent, unicId); }
+	public static void instantiateIceCocoon(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceCocoon, pos, parent, unicId); }
+	public static void instantiateIceButterfly(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceButterfly, pos, parent, unicId); }
+	public static void instantiateIceSpin(Vector3 pos, Transform parent, uint unicId) { newIce(singleton.iceSpin, pos, parent, unicId); }
 
 	/// <summary>
 	/// The named curve at t; a name without a curve moves linearly.
