@@ -7,9 +7,6 @@ namespace UnityEngine
 	{
 		public Vector2 size = Vector2.one;
 
-		internal override IEnumerable<Bounds> boxes()
-		{
-			yield return new Bounds(center, Vector3.Scale(size, SpriteRenderer.abs(transform.lossyScale)));
-		}
+		internal override IEnumerable<Bounds> boxes() { yield return sized(size); }
 	}
 }

@@ -16,6 +16,9 @@ namespace UnityEngine
 
 		internal Vector3 center { get { return transform.TransformPoint(offset); } }
 
+		/// <summary>A box of this size around the collider's centre, scaled with its object.</summary>
+		internal Bounds sized(Vector2 size) { return new Bounds(center, Vector3.Scale(size, SpriteRenderer.abs(transform.lossyScale))); }
+
 		public Bounds bounds
 		{
 			get
