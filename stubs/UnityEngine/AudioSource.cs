@@ -20,11 +20,11 @@ namespace UnityEngine
 		{
 			time = 0;
 			isPlaying = true;
-			Host.played(this, clip);
+			Host.played(clip);
 		}
 
 		public void Stop() { offset = time; isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { Host.played(this, clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { Host.played(this, clip); }
+		public void PlayOneShot(AudioClip clip) { Host.played(clip); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Host.played(clip); }
 	}
 }

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 		internal static void requestScene(string name) { pendingScene = requestedScene = name; }
 
-		internal static void played(AudioSource source, AudioClip clip) { sounds.Add(clip == null ? "(none)" : clip.name); }
+		internal static void played(AudioClip clip) { sounds.Add(clip == null ? "(none)" : clip.name); }
 
 		public static void hold(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
 		public static void setAxis(string name, float value) { axes[name] = value; }
