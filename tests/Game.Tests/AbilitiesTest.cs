@@ -4,8 +4,6 @@ using Xunit;
 /// <summary>Job 4: rolling, climbing ladders, shooting arrows.</summary>
 public class AbilitiesTest : EngineTest
 {
-	Player player { get { return one<Player>(); } }
-
 	[Fact]
 	public void aRollIsFasterAndNormalHitsMissIt()
 	{

@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>Job 7: enemies chase, hurt, die with coins, stay dead past a checkpoint, freeze into ice.</summary>
 public class EnemiesTest : EngineTest
 {
-	Player player { get { return one<Player>(); } }
-
 	[Fact]
 	public void aBatWakesChasesHurtsAndStaysDeadPastACheckpoint()
 	{

@@ -70,5 +70,7 @@ public abstract class EngineTest : IDisposable
 		return Program.find(name, true) ?? throw new InvalidOperationException("No object " + name);
 	}
 
+	protected static Player player { get { return one<Player>(); } }
+
 	protected static T one<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 }

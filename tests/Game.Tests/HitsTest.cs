@@ -4,8 +4,6 @@ using Xunit;
 /// <summary>Job 6: hits take hp, the player dies and the level reloads at its checkpoint.</summary>
 public class HitsTest : EngineTest
 {
-	Player player { get { return one<Player>(); } }
-
 	[Fact]
 	public void aHitTakesHpAndIsRecorded()
 	{

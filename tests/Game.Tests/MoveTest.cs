@@ -4,8 +4,6 @@ using Xunit;
 /// <summary>Job 3: running, jumping, swimming, ice, dropping through, mushrooms, facing.</summary>
 public class MoveTest : EngineTest
 {
-	Player player { get { return one<Player>(); } }
-
 	[Fact]
 	public void arrowsRampTheVelocityAndTurnThePlayer()
 	{
