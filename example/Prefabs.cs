@@ -12,7 +12,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class Prefabs
 {
-	public const int solid = 8, water = 4, enemy = 9;
+	/// <summary>Blocks stand on Default, as InstanceMove and InstanceImpact expect; other objects on their own layer.</summary>
+	public const int solid = 0, water = 4, enemy = 9, objects = 10;
 	public const int solidMask = 1 << solid;
 
 	public static TilesetData tilesets;
@@ -60,7 +61,7 @@ public static class Prefabs
 
 	// ---- building blocks ----
 
-	public static GameObject obj(string name, Transform parent = null, float x = 0, float y = 0, int layer = 0, string tag = "Untagged")
+	public static GameObject obj(string name, Transform parent = null, float x = 0, float y = 0, int layer = objects, string tag = "Untagged")
 	{
 		var g = new GameObject(name) { layer = layer, tag = tag };
 		if (parent != null) g.transform.SetParent(parent, false);
@@ -85,7 +86,7 @@ public static class Prefabs
 	/// <summary>A check: a trigger circle reporting contacts to callback; queries look in mask.</summary>
 	public static Collider2DCheck check(string name, Transform parent, float x, float y, float radius, int mask, Behaviour callback, string tag = "Untagged")
 	{
-		GameObject g = obj(name, parent, x, y, 0, tag);
+		GameObject g = obj(name, parent, x, y, objects, tag);
 		with(g.AddComponent<CircleCollider2D>(), c => { c.radius = radius; c.isTrigger = true; });
 		return with(g.AddComponent<Collider2DCheck>(), c => { c.layerMask = mask; c.callback = callback; c.collideTriggers = true; });
 	}
@@ -503,7 +504,7 @@ public static class Prefabs
 
 	static InstanceNPC npc()
 	{
-		GameObject g = obj("npc", null, 0, 0, 0, "Player");
+		GameObject g = obj("npc", null, 0, 0, objects, "Player");
 		render(g, "statueSave");
 		box(g, 1, 1, true);
 		return with(g.AddComponent<InstanceNPC>(), n => n.posDialog = obj("dialog", g.transform).transform);
@@ -511,7 +512,7 @@ public static class Prefabs
 
 	static InstanceTrigger trigger()
 	{
-		GameObject g = obj("trigger", null, 0, 0, 0, "Player");
+		GameObject g = obj("trigger", null, 0, 0, objects, "Player");
 		box(g, 1, 1, true);
 		return g.AddComponent<InstanceTrigger>();
 	}

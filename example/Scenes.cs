@@ -156,13 +156,13 @@ public static class Scenes
 		with(root.AddComponent<InstanceTile>(), t => { t.tile = Prefabs.sprite("player"); t.offset = new Vector3(0.25f, 0.5f); });
 		Player p = root.AddComponent<Player>();
 
-		GameObject body = obj("player.body", root.transform, 0, 0, 0, "Player");
+		GameObject body = obj("player.body", root.transform, 0, 0, objects, "Player");
 		var capsule = with(body.AddComponent<CapsuleCollider2D>(), c => c.size = new Vector2(0.4f, 0.9f));
 		var cols = with(body.AddComponent<Colliders>(), c => { c.rigb = rb; c.capsule = capsule; });
 		body.AddComponent<GetHit>().callback = status;
 		body.AddComponent<GetHitItem>().callback = p;
 		with(body.AddComponent<GetBlockHit>(), g => { g.callback = status; g.relativeVelocity = 8; });
-		with(obj("player.crush", body.transform, 0, 0.3f, 0, "block").AddComponent<GetTriggerKill>(), k =>
+		with(obj("player.crush", body.transform, 0, 0.3f, objects, "block").AddComponent<GetTriggerKill>(), k =>
 		{
 			k.callback = status;
 			k._tHit = THit.smash;
@@ -175,7 +175,7 @@ public static class Scenes
 		cols.ice = check("player.ice", body.transform, 0, -0.45f, 0.15f, solidMask, p, "ice");
 		cols.mushroom = check("player.mushroom", body.transform, 0, -0.45f, 0.2f, 0, p, "mushroom");
 
-		Camera camera = with(obj("camera", root.transform, 0, 0, 0, "MainCamera").AddComponent<Camera>(), c =>
+		Camera camera = with(obj("camera", root.transform, 0, 0, objects, "MainCamera").AddComponent<Camera>(), c =>
 		{
 			c.gameObject.AddComponent<CameraShake>();
 			with(c.gameObject.AddComponent<CameraFollow>(), f =>

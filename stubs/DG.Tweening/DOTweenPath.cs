@@ -1,5 +1,6 @@
 // Replacement for DOTween's DOTweenPath component: moves its object along the waypoints, starting
-// from where the object stood (the waypoints are relative to it), forward or back on request.
+// from where the object stands when it first plays (the waypoints are relative to it), forward or
+// back on request.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,13 +12,17 @@ namespace DG.Tweening
 		public float duration = 1;
 		public Ease easeType = Ease.OutQuad;
 
-		Vector3 start;
+		Vector3? start;
 		float progress, direction;
 
-		void Awake() { start = transform.position; }
+		public void DOPlayForward() { play(1); }
+		public void DOPlayBackwards() { play(-1); }
 
-		public void DOPlayForward() { direction = 1; }
-		public void DOPlayBackwards() { direction = -1; }
+		void play(float toward)
+		{
+			if (start == null) start = transform.position;
+			direction = toward;
+		}
 
 		void Update()
 		{
@@ -29,8 +34,8 @@ namespace DG.Tweening
 
 		Vector3 along(float t)
 		{
-			var points = new List<Vector3> { start };
-			foreach (Vector3 wp in wps) points.Add(start + wp);
+			var points = new List<Vector3> { start.Value };
+			foreach (Vector3 wp in wps) points.Add(start.Value + wp);
 			float length = 0;
 			for (int i = 1; i < points.Count; i++) length += Vector3.Distance(points[i - 1], points[i]);
 			float d = t * length;

@@ -94,6 +94,9 @@ public class LevelScriptsTest : EngineTest
 		run("wait*720");
 		Assert.Equal(RigidbodyType2D.Dynamic, find("float.lava").GetComponent<Rigidbody2D>().bodyType);
 		Assert.True(move("move.lava").enabled);
+		float top = ShaderSetManager.Lava.GetVector("_WaterBounds1").y;
+		run("wait*60");
+		Assert.True(ShaderSetManager.Lava.GetVector("_WaterBounds1").y > top);
 	}
 
 	[Fact]

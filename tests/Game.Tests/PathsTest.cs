@@ -24,7 +24,7 @@ public class PathsTest : EngineTest
 		Assert.Equal(0, lift.y, 2);
 		InstanceMove rail = find("move.rail").GetComponent<InstanceMove>();
 		Assert.Equal(rail.line.overTime(Time.timeSinceLevelLoad + rail.tStart), rail.transform.localPosition);
-		Assert.NotEqual(mermaid, find("mermaid(Clone)").transform.position);
+		Assert.InRange(Vector3.Distance(mermaid, find("mermaid(Clone)").transform.position), 0.01f, 1.5f);
 	}
 
 	[Fact]

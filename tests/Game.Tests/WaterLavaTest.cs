@@ -53,6 +53,8 @@ public class WaterLavaTest : EngineTest
 		Transform camera = Camera.main.transform;
 		Vector3 still = camera.position;
 		run("touch:impact(Clone),block.lift", "wait");
+		Assert.DoesNotContain("impact", Host.sounds);
+		run("touch:impact(Clone),box(Clone)", "wait");
 		Assert.Contains("impact", Host.sounds);
 		Assert.NotEqual(still, camera.position);
 		Assert.InRange((camera.position - still).magnitude, 0.001f, 0.1f);
@@ -61,7 +63,7 @@ public class WaterLavaTest : EngineTest
 
 		one<Player>().transform.position = new Vector3(20, -10.5f, 0);
 		Host.sounds.Clear();
-		run("wait*60", "untouch:impact(Clone),block.lift", "touch:impact(Clone),block.lift", "wait");
+		run("wait*60", "untouch:impact(Clone),box(Clone)", "touch:impact(Clone),box(Clone)", "wait");
 		Assert.DoesNotContain("impact", Host.sounds);
 	}
 }
