@@ -235,8 +235,9 @@ public static class Scenes
 
 	static void intro()
 	{
+		gameMaster();
 		with(obj("intro").AddComponent<LoadScene>(), l => l.scene = "menu");
-		text("title", obj("title").transform, "Press").gameObject.AddComponent<LocalizedText>();
+		text("title", null, "Press").gameObject.AddComponent<LocalizedText>();
 	}
 
 	// ---- menu ----

@@ -16,8 +16,12 @@ public class ButtonLevel : MonoBehaviour
 
 	void Start()
 	{
-		image.sprite = isOpen ? _on : off;
 		GetComponent<Button>().onClick.AddListener(load);
+	}
+
+	void Update()
+	{
+		image.sprite = isOpen ? _on : off;
 	}
 
 	void load()

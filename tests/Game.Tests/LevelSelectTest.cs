@@ -14,8 +14,9 @@ public class LevelSelectTest : EngineTest
 		Assert.Equal("door", find("map02").GetComponent<Image>().sprite.name);
 		Assert.Equal("doorLocked", find("map03").GetComponent<Image>().sprite.name);
 
-		run("click:reset progress");
+		run("click:reset progress", "wait");
 		Assert.Equal(0, SaveMaster.countUnlockedLevel());
+		Assert.Equal("doorLocked", find("map02").GetComponent<Image>().sprite.name);
 		Assert.Contains("{\"status\":0,\"caps\":0}", PlayerPrefs.GetString("save0"));
 
 		SaveMaster.saveSlot.normalLevels[0].status = 2;

@@ -65,6 +65,8 @@ public class SettingsTest : EngineTest
 	public void withNoLanguageSavedTheMachinesOneIsUsedWhenItShips()
 	{
 		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("pt-BR");
+		play("intro");
+		Assert.Equal("Aperte", control<Text>("title").text);
 		play("menu");
 		Assert.Equal("Portuguese", LocalizationManager.language);
 		Assert.Equal("Idioma", control<Text>("language.label").text);
