@@ -63,5 +63,8 @@ public class LevelBuildTest : EngineTest
 		Assert.Equal("editor", Application.loadedLevelName);
 		Assert.Equal(0u, SavePoint.statueId);
 		Assert.Equal(new Vector3(1.75f, -10.5f, 0), one<Player>().transform.position);
+
+		run("Alpha0", "wait");
+		Assert.Equal("map10:40x24", InstanceManager.singleton.mapId);
 	}
 }
