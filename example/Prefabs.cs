@@ -143,7 +143,7 @@ public static class Prefabs
 			sprites = tilesetSprites[i].Select(sprite).ToArray(),
 			tiles = tilesetSprites[i].Select(n => with(ScriptableObject.CreateInstance<Tile>(), t => { t.sprite = sprite(n); t.name = n; })).ToArray(),
 			terranIds = new int[tilesetSprites[i].Length]
-		}).Reverse().ToArray();
+		}).ToArray();
 
 		playerTable = with(ScriptableObject.CreateInstance<PlayerTable>(), t =>
 		{

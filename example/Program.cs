@@ -23,8 +23,14 @@ public static class Program
 		start(scene);
 		foreach (string step in args.Skip(args.Length > 0 && args[0] == scene ? 1 : 0))
 			if (!run(step)) { Console.WriteLine("Unknown step: " + step); return 1; }
-		Console.Write(state());
+		print();
 		return 0;
+	}
+
+	static void print()
+	{
+		Console.Write(state());
+		Host.sounds.Clear();
 	}
 
 	static bool isStep(string arg)
@@ -58,7 +64,7 @@ public static class Program
 		if (kv.Length == 1)
 		{
 			if (times[0] == "wait") Host.step(n);
-			else if (times[0] == "print") Console.Write(state());
+			else if (times[0] == "print") print();
 			else if (times[0].Split('+').All(k => Enum.TryParse(k, out KeyCode _)))
 			{
 				KeyCode[] keys = times[0].Split('+').Select(k => Enum.Parse<KeyCode>(k)).ToArray();
@@ -99,7 +105,10 @@ public static class Program
 				Host.step();
 				return true;
 			case "command":
-				return command(parts[0], parts[1]);
+				string[] before = state().Split('\n');
+				if (!command(parts[0], parts[1])) return false;
+				foreach (string line in state().Split('\n').Except(before)) Console.WriteLine("  now " + line.Trim());
+				return true;
 		}
 		return false;
 	}
@@ -125,6 +134,15 @@ public static class Program
 
 	static string at(Vector3 p) { return "(" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + ")"; }
 
+	/// <summary>What a level object shows beyond its place: its motion, view, background, and whether it is off.</summary>
+	static string more(Transform t)
+	{
+		string s = t.GetComponent<Rigidbody2D>() is Rigidbody2D rb && rb.bodyType != RigidbodyType2D.Static ? " velocity " + at(rb.velocity) : "";
+		if (t.GetComponent<RectView>() is RectView view) s += " view " + view.rect;
+		if (t.GetComponent<CameraBG>() is CameraBG bg) s += " background " + at(bg.objCamera.localPosition);
+		return s + (t.gameObject.activeInHierarchy ? "" : " off");
+	}
+
 	/// <summary>What a player would see now.</summary>
 	public static string state()
 	{
@@ -136,33 +154,43 @@ public static class Program
 			HUD hud = p.statusHud.hud;
 			o.AppendLine("player " + at(p.transform.position) + " velocity " + at(p.rigb.velocity) + " hp " + hud.hp.text + " coins " + hud.coins.text
 				+ " key " + hud.key.text + " caps " + hud.caps.text + " spell " + (hud.spell.gameObject.activeSelf ? hud.spell.fillAmount.ToString("0.00") : "off"));
+			o.AppendLine("fly " + at(p.fly.position) + " bobbing about " + at(p.fly.GetComponentInChildren<Senoid>().offset));
 		}
 		if (Camera.main != null) o.AppendLine("camera " + at(Camera.main.transform.position));
 		if (InstanceManager.singleton)
-			o.AppendLine("water " + ShaderSetManager.WaterAO.GetVector("_WaterBounds1") + " lava " + ShaderSetManager.Lava.GetVector("_WaterBounds1"));
+		{
+			o.AppendLine("water " + ShaderSetManager.WaterAO.GetVector("_WaterBounds1") + " lava " + ShaderSetManager.Lava.GetVector("_WaterBounds1")
+				+ " lava offset " + ShaderSetManager.Lava.GetTextureOffset("_MainTex") + " glow texture " + (ShaderSetManager.DefaultAO.GetTexture("_GlowTex") != null ? "set" : "none"));
+			o.AppendLine("tilesets: " + string.Join(", ", Prefabs.tilesets.tilesets.Select(x => x.source)));
+			o.AppendLine("materials: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Renderer>().GroupBy(r => r.sharedMaterial?.name ?? "none").Select(g => g.Key + " x" + g.Count()))
+				+ "; lights " + SceneManager.GetActiveScene().GetRootGameObjects().Sum(g => g.GetComponentsInChildren<Light>(true).Length));
+		}
+		foreach (AudioSource music in UnityEngine.Object.FindObjectsOfType<AudioLoop>().Select(m => m.GetComponent<AudioSource>()).Where(a => a.isPlaying))
+			o.AppendLine("music: " + music.clip.name + " at " + music.time.ToString("0.00") + " s, volume " + music.volume.ToString("0.00"));
 		if (Host.sounds.Count > 0) o.AppendLine("sounds: " + string.Join(", ", Host.sounds));
-		Host.sounds.Clear();
 		GameObject bubble = find("bubble");
 		if (bubble != null) o.AppendLine("bubble: " + bubble.GetComponentInChildren<Text>().text.Replace("\n", " | "));
 		if (InstanceManager.singleton)
 		{
 			o.AppendLine("level script: " + string.Join(", ", UnityEngine.Object.FindObjectOfType<SceneScriptManager>().lScripts.Select(x => x.GetType().Name)));
-			foreach (Transform t in InstanceManager.singleton.instanceMap.GetComponentsInChildren<Transform>())
+			foreach (Transform t in InstanceManager.singleton.instanceMap.GetComponentsInChildren<Transform>(true))
 			{
 				if (t.parent == null || t.parent.GetComponents<MonoBehaviour>().Any(c => game(c) && !(c is InstanceMap || c is InstanceMove || c is InstanceHide || c is InstanceFloat)))
 					continue;
 				MonoBehaviour script = t.GetComponents<MonoBehaviour>().FirstOrDefault(game);
-				if (t.GetComponent<Tilemap>() is Tilemap map) o.AppendLine("  " + t.name + " tilemap " + at(t.position) + " " + map.GetUsedTilesCount() + " tiles");
-				else if (script != null) o.AppendLine("  " + t.name + " " + script.GetType().Name + " " + at(t.position));
+				if (t.GetComponent<Tilemap>() is Tilemap map) o.AppendLine("  " + t.name + " tilemap " + at(t.position) + " " + map.GetUsedTilesCount() + " tiles" + more(t));
+				else if (script != null) o.AppendLine("  " + t.name + " " + script.GetType().Name + " " + at(t.position) + more(t));
 				else if (t.GetComponent<Collider2D>() != null || t.GetComponent<Renderer>() != null)
-					o.AppendLine("  " + t.name + " " + ((Component)t.GetComponent<Collider2D>() ?? t.GetComponent<Renderer>()).GetType().Name + " " + at(t.position));
+					o.AppendLine("  " + t.name + " " + ((Component)t.GetComponent<Collider2D>() ?? t.GetComponent<Renderer>()).GetType().Name + " " + at(t.position) + more(t));
 			}
 		}
 		foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
 		{
 			string value = s is Dropdown d ? d.value + " \"" + (d.captionText != null ? d.captionText.text : "") + "\" of " + string.Join("|", d.options.Select(x => x.text))
 				: s is Slider sl ? sl.value.ToString("0.##") : s is Toggle t ? t.isOn.ToString() : s.GetComponentInChildren<Text>()?.text;
-			o.AppendLine("  [" + s.name + "] " + value + (s.GetComponent<Image>()?.sprite is Sprite sp ? " (" + sp.name + ")" : ""));
+			o.AppendLine("  [" + s.name + "] " + value + (s.GetComponent<Image>()?.sprite is Sprite sp ? " (" + sp.name + ")" : "")
+				+ (s.GetComponentInChildren<Text>(true) is Text font && font.font != null ? " font " + font.fontSize + " " + font.fontStyle : "")
+				+ (s.colors.normalColor.a > 0 ? " colours " + s.colors.normalColor + " " + s.colors.highlightedColor : ""));
 		}
 		if (UnityEngine.Object.FindObjectOfType<InControl.InControlInputModule>() is InControl.InControlInputModule module && module.SubmitAction != null)
 			o.AppendLine("menu input: submit " + module.SubmitAction.IsPressed + " cancel " + module.CancelAction.IsPressed + " move " + at(new Vector2(module.MoveAction.X, module.MoveAction.Y)));
