@@ -10,7 +10,7 @@ public class AudioSettings : ScriptableObject, ISettings {
       // Starts from the asset defaults when the save has no audio block; this needs singleton, so
       // initSettings must run first.
       if(GameMaster.saveSettings.audioSettings == null) {
-        GameMaster.saveSettings.audioSettings = singleton._saveSettings;
+        GameMaster.saveSettings.audioSettings = JsonUtility.FromJson<AudioSave>(JsonUtility.ToJson(singleton._saveSettings));
       }
       return GameMaster.saveSettings.audioSettings;
     }

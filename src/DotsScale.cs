@@ -13,7 +13,7 @@ public class DotsScale : MonoBehaviour {
 	float t;
 	Vector3[] scales;
 	
-	void Start () {
+	void Awake () {
 		scales = new Vector3[dots.Length];
 		for(int i=0; i<dots.Length; i++){
 			scales[i] = dots[i].transform.localScale;

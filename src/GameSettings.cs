@@ -15,7 +15,7 @@ public class GameSettings : ScriptableObject, ISettings{
     get {
       // An empty block takes the asset defaults; singleton has to be set first.
       if (GameMaster.saveSettings.gameSettings == null) {
-        GameMaster.saveSettings.gameSettings = singleton._saveSettings;
+        GameMaster.saveSettings.gameSettings = JsonUtility.FromJson<GameSave>(JsonUtility.ToJson(singleton._saveSettings));
       }
       return GameMaster.saveSettings.gameSettings;
     }

@@ -60,7 +60,7 @@ public class InstancePlatform : MonoBehaviour, IUnicId, ITmxLateInstanced {
 		if(addTriggered && !enabled)
 			SavePoint.addEvent(unicId, 0);
 		if(!enabled)
-			tStart = -Time.timeSinceLevelLoad;
+			tStart -= Time.timeSinceLevelLoad;
 		enabled 	= true;
 		objRotate	.enabled = true;
 	}

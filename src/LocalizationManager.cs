@@ -64,7 +64,7 @@ public static class LocalizationManager {
 	}
 
 	public static int getLanguageNamesIndex(string lang){
-		for(int i=0; i<listLanguageNames.Count; i++){
+		for(int i=0; i<languageNames.Count; i++){
 			if(languageNames[i].lang.Equals(lang))
 				return i;
 		}
@@ -154,7 +154,7 @@ public static class LocalizationManager {
 			for(int i= 0; i < readAllLines.Length; i++){
 				// A "$languageName" line followed by the display name sets it; otherwise the file
 				// name is used.
-				if(readAllLines[i].Equals("$languageName")){
+				if(readAllLines[i].Equals("$languageName") && i + 1 < readAllLines.Length){
 					lang.name = readAllLines[i+1];
 					continue;
 				}

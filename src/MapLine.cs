@@ -170,7 +170,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 			// Points are stored relative to the line's own position.
 			Vector3 v3 = transform.position - oData.pos2;
 			LinePath p = new LinePath ();
-			oData.tryFloat ("stop", out p.stop, p.stop);
+			oData.tryFloat ("stop", out p.stop, defStop);
 			oData.tryBool ("render", out p.render, p.render);
 			oData.tryEnum<Ease> ("curve", out p.tCurve, defCurve);
 			p.points = new Vector3[oData.polyline.values.Length];

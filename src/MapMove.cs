@@ -120,9 +120,9 @@ public class InstanceMove : MonoBehaviour, ItmxGroup, ITmxInstanced {
 				print ("Erro");
 			}
 			// A missing time field or a non-numeric value throws here, and this is not caught.
-			curve.time = float.Parse(part[1]);
+			curve.time = float.Parse(part[1], System.Globalization.CultureInfo.InvariantCulture);
 			if (part.Length >= 3) {
-				curve.delay = float.Parse (part[2]);
+				curve.delay = float.Parse (part[2], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			vCurve.Add (curve);
 		}

@@ -68,7 +68,8 @@ public class ScriptMapD : SceneScriptBase
 	protected void tremor()
 	{
 		// Reschedules itself every loopTimes.x plus up to loopTimes.y random seconds; both at 0
-		// gives a single tremor.
+		// gives a single tremor. A new call replaces the pending repeat, so one chain runs.
+		CancelInvoke("tremor");
 		if (loopTimes.x > 0 || loopTimes.y > 0)
 			Invoke("tremor", loopTimes.x + UnityEngine.Random.value * loopTimes.y);
 		tremor1();

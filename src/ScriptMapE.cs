@@ -58,7 +58,7 @@ public class ScriptMapE : ScriptMapD
 
 	/// <summary>
 	/// Replaces the base tremor loop; here the trigger starts the block sequence, which calls
-	/// tremor once per step and thus also starts its repeats.
+	/// tremor once per step; the repeats go on from the last one.
 	/// </summary>
 	public override void onInteractiveEnter(Interactive comp)
 	{

@@ -57,8 +57,10 @@ public class Spin : Pawn, IUnicId, IStatus, ITmxLateInstanced, IRectView {
     objSpin.Rotate(velRot * Random.value);
   }
   void Update() {
-    // Position is fully set from time each frame, so all spinners on a line keep their spacing.
-    transform.position = line.transform.position + line.overTime(tStart + Time.timeSinceLevelLoad);
+    // Position is fully set from time each frame, so all spinners on a line keep their spacing;
+    // with no line it turns where it stands.
+    if (line != null)
+      transform.position = line.transform.position + line.overTime(tStart + Time.timeSinceLevelLoad);
     objSpin.Rotate(velRot * Time.deltaTime);
   }
   public bool onAddHit(OutHit hit) {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -48,10 +49,11 @@ public class TMX_MapLoader : MonoBehaviour
     {
         XmlSerializer serializer = new XmlSerializer(typeof(Map));
 
-        FileStream fs = new FileStream(filename, FileMode.Open);
-        XmlReader reader = XmlReader.Create(fs);
-        map = (Map) serializer.Deserialize(reader);
-        fs.Close();
+        using (FileStream fs = new FileStream(filename, FileMode.Open))
+        {
+            XmlReader reader = XmlReader.Create(fs);
+            map = (Map) serializer.Deserialize(reader);
+        }
 
         if (map != null)
         {
@@ -122,7 +124,7 @@ public class TMX_MapLoader : MonoBehaviour
                         for (int a = 0; a < array.Length; a++)
                         {
                             var point = array[a].Split(',');
-                            poly.values[a] = new Vector2(float.Parse(point[0]) / PPU, float.Parse(point[1]) / -PPU);
+                            poly.values[a] = new Vector2(float.Parse(point[0], CultureInfo.InvariantCulture) / PPU, float.Parse(point[1], CultureInfo.InvariantCulture) / -PPU);
                         }
 
                         poly.points = null;

@@ -20,7 +20,7 @@ public class TilesetSprite : System.IComparable<TilesetSprite>
 	/// </summary>
 	public int decode(int spriteId)
 	{
-		if (spriteId > terranIds.Length)
+		if (spriteId < 1 || spriteId > terranIds.Length)
 			return -1;
 
 		int tId = terranIds[spriteId - 1];

@@ -8,7 +8,7 @@ public class VideoSettings : ScriptableObject, ISettings {
     get {
       // Starts from the asset defaults when the save has no video block.
       if (GameMaster.saveSettings.videoSettings == null) {
-        GameMaster.saveSettings.videoSettings = singleton._saveSettings;
+        GameMaster.saveSettings.videoSettings = JsonUtility.FromJson<VideoSave>(JsonUtility.ToJson(singleton._saveSettings));
       }
       return GameMaster.saveSettings.videoSettings;
     }

@@ -180,7 +180,7 @@ namespace TMX
             var temp = def.ToString();
             if (tryString(key, out temp, temp))
             {
-                if (float.TryParse(temp, out value))
+                if (float.TryParse(temp, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
                     return true;
                 value = def;
             }

@@ -27,6 +27,14 @@ public class InputDevicesTest : EngineTest
 	}
 
 	[Fact]
+	public void theMenuReadsItsKeyboardSideFromItsOwnSet()
+	{
+		play("menu", "A", "wait");
+		set(typeof(InputGame), "inputActions", null);
+		Assert.Equal(TDeviceStyle.Keyboard2, InputModuleActions.deviceStyle);
+	}
+
+	[Fact]
 	public void aChosenVirtualPadDrivesTheMenuAndTheGame()
 	{
 		play("menu", "set:controls=2", "wait*15");

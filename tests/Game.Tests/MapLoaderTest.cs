@@ -52,4 +52,14 @@ public class MapLoaderTest : EngineTest
 		Assert.Null(poly.points);
 		Assert.Equal(new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 0.5f) }, poly.values);
 	}
+
+	[Fact]
+	public void fractionsReadAlikeWhereTheMachineWritesACommaDecimal()
+	{
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		TMX.Object fraction = load().objectGroups[0].objects[4];
+		Assert.True(fraction.tryFloat("time", out float time));
+		Assert.Equal(1.5f, time);
+		Assert.Equal(new Vector2(0.265625f, 0.265625f), fraction.getPolygon().values[1]);
+	}
 }

@@ -38,6 +38,17 @@ public class PathsTest : EngineTest
 	}
 
 	[Fact]
+	public void aPlatformPlacedLaterOnItsLineStartsThere()
+	{
+		play("editor");
+		InstancePlatform later = InstanceManager.singleton.instanceMap.GetComponentsInChildren<InstancePlatform>(true)[1];
+		later.name = "platform.later";
+		Assert.Equal(8.25f, later.transform.position.x);
+		run("touch:player.jump,platform.later", "wait*30");
+		Assert.InRange(later.transform.position.x, 7.5f, 8.24f);
+	}
+
+	[Fact]
 	public void spinnersAndButterfliesFollowTheirLines()
 	{
 		play("editor");
@@ -69,6 +80,7 @@ public class PathsTest : EngineTest
 
 		InstanceLine flutter = find("flutter").GetComponent<InstanceLine>();
 		Assert.Equal(flutter.paths[0].pEnd, flutter.paths[1].pIni);
+		Assert.All(flutter.paths, p => Assert.Equal(0.5f, p.stop));
 	}
 
 	[Fact]
