@@ -66,7 +66,9 @@ public class InstancePlatform : MonoBehaviour, IUnicId, ITmxLateInstanced {
 	}
 
 	void Update(){
-		transform.position = line.transform.position + line.overTime(Time.timeSinceLevelLoad + tStart);
+		// With no line it stays where it was placed.
+		if(line != null)
+			transform.position = line.transform.position + line.overTime(Time.timeSinceLevelLoad + tStart);
 	}
 	#endregion
 }
