@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//respons√°vel por colis√£o em gatilho
+//responsável por colisão em gatilho
 public class Collider2DCheck : MonoBehaviour {
     /// <summary>
     /// Only colliders on these layers are found by the overlap check; trigger callbacks are not

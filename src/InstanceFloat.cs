@@ -86,11 +86,11 @@ public class InstanceFloat : MonoBehaviour, ItmxGroup, ITmxLateInstanced
         // the surface line; with no composite collider found, both sit at x 0.
         if (li.Count == 0)
         {
-            Transform pA = InstanceManager.newOjb("p1", transform);
+            Transform pA = InstanceManager.newObj("p1", transform);
             pA.position = new Vector3(limits.x, FloatWater.surfaceLine());
             li.Add(pA);
 
-            Transform pB = InstanceManager.newOjb("p2", transform);
+            Transform pB = InstanceManager.newObj("p2", transform);
             pB.position = new Vector3(limits.y, FloatWater.surfaceLine());
             li.Add(pB);
         }

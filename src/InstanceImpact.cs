@@ -62,7 +62,7 @@ public class InstanceImpact : MonoBehaviour, ItmxObject {
 			return;
 		}
 		// Impacts farther than max (12) are dropped; the min constant is not read here.
-		float d = Vector3.Distance (transform.position, Player.targerListener.position);
+		float d = Vector3.Distance (transform.position, Player.targetListener.position);
 		if (d > max) {
 			return;
 		} else {

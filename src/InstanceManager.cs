@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class InstanceManager : MonoBehaviour
 {
 	public static InstanceManager singleton;
-	[Header("Insance Manager")]
+	[Header("Instance Manager")]
 	public string mapId;
 	public NpcBuy statueSave;
 	public InstanceTile player;
@@ -140,8 +140,8 @@ public class InstanceManager : MonoBehaviour
 
 	void newObjectGroups(TMX.ObjectGroup oGroup, Transform parent)
 	{
-		Transform ojb = newOjb(oGroup.name, parent);
-		ojb.localPosition = new Vector3(oGroup.offsetx, oGroup.offsety);
+		Transform groupObj = newObj(oGroup.name, parent);
+		groupObj.localPosition = new Vector3(oGroup.offsetx, oGroup.offsety);
 
 		if (oGroup.objects == null)
 			return;
@@ -154,12 +154,12 @@ public class InstanceManager : MonoBehaviour
 			// gid 0 means a plain shape, which becomes a collider; any other gid is a tile object.
 			if (oData.gid == 0)
 			{
-				instanceTable.instantiateObject(this, ojb, oData);
+				instanceTable.instantiateObject(this, groupObj, oData);
 			}
 			else
 			{
 				oData.tile = getSprite(oData.gid);
-				instanceTable.instantiateTileObject(this, ojb, oData);
+				instanceTable.instantiateTileObject(this, groupObj, oData);
 			}
 		}
 	}
@@ -223,17 +223,16 @@ public class InstanceManager : MonoBehaviour
 
 	
 
-	public static Transform newOjb(string name, Transform parent)
+	public static Transform newObj(string name, Transform parent)
 	{
-		Transform newObj = new GameObject(name).transform;
-		newObj.parent = parent;
-		return newObj;
+		Transform obj = new GameObject(name).transform;
+		obj.parent = parent;
+		return obj;
 	}
 
 	public static T newPrefab<T>(T pref, Transform parent) where T : Component
 	{
-		T newObj = Instantiate(pref, parent) as T;
-		return newObj;
+		return Instantiate(pref, parent);
 	}
 
 	public static Tilemap newTilemap(string name, Transform parent)

@@ -21,7 +21,7 @@ public class InstanceMap : MonoBehaviour {
 	/// before a map is built.
 	/// </summary>
 	public void clear () {
-		layerPlus = InstanceManager.newOjb ("+plus", transform);
+		layerPlus = InstanceManager.newObj ("+plus", transform);
 		layers.Clear ();
 		lines.Clear ();
 		hides.Clear ();

@@ -166,7 +166,7 @@ public class InstanceTable : ScriptableObject
 			}
 		}
 
-		ret = InstanceManager.newOjb(gData.name, parent);
+		ret = InstanceManager.newObj(gData.name, parent);
 		InstanceManager.initializeElement(obj, ret, gData);
 		return ret;
 	}

@@ -4,7 +4,7 @@ public class MusicManager : MonoBehaviour, ITmxManager {
     static MusicManager singleton = null;
 
     public AudioLoop music;
-    //父对象保存音乐（不随场景切换niiojecct被销毁）
+    //父对象保存音乐（不随场景切换而被销毁）
     private static AudioLoop musicSingleton = null;
 
     public void onTmxInitMap(InstanceManager manager) {

@@ -57,7 +57,7 @@ public class NpcDoor : Interactive, IUnicId, IInstanceObject {
     if(!locked && player && player.status.isAlive) {
       // Three or more caps counts as a full collection for end-of-level achievements.
       StatsCurrent.checkAchievements_endLevel(SavePoint.numCaps >= 3);
-      player.statusHud.chechAchievements_endLevel();
+      player.statusHud.checkAchievements_endLevel();
       MusicManager.fadeOut(0.5f);
       // Loads the next level first and saves afterwards.
       SaveMaster.loadNextLevel(SavePoint.numCaps);

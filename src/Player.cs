@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollectItem {
-	public static Transform	targerListener;
+	public static Transform	targetListener;
 
 	[Header("References")]
 	public PlayerTable	playerTable;
@@ -33,7 +33,7 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 
 	void Start() {
 		PlayerTable.singleton = playerTable;
-		targerListener = transform;
+		targetListener = transform;
     // A nonzero statueId means a save exists, so life count, key and position come from it.
     if(SavePoint.statueId != 0) {
       status.setHp(SavePoint.numLifes);

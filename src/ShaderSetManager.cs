@@ -4,7 +4,7 @@ public class ShaderSetManager : MonoBehaviour, ITmxManager
 {
 	public Vector4[] waterRects = new Vector4[3];
 	public Vector4[] lavaRects = new Vector4[3];
-	[Header("Defaul")]
+	[Header("Default")]
 	public Material defaultAO;
 	public Material lineAO;
 	public static Material DefaultAO { get { return singleton.defaultAO; } }

@@ -127,10 +127,10 @@ public class StatsCurrent : MonoBehaviour
 
 	public static void checkAchievements_endLevel(bool bGold)
 	{
-        singleton.checkAchievements_endLevel2(bGold);
+        singleton.checkLevelAchievements(bGold);
     }
 
-    public void checkAchievements_endLevel2(bool bGold)
+    public void checkLevelAchievements(bool bGold)
     {
         // Needs an exact match, so maxEnimies must hold the level's real enemy count.
         if (achKillAll && numKills.value == maxEnimies)

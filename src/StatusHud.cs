@@ -107,7 +107,7 @@ public class StatusHud : Status
 		render.enabled = true;
 	}
 
-	public void chechAchievements_endLevel()
+	public void checkAchievements_endLevel()
 	{
 		if (hp == maxHp)
 			SteamStatsAndAchievements.unlockAchievement(TAchievements.fullLife);
