@@ -36,15 +36,15 @@ public class InstanceBox : MonoBehaviour, ITmxTile, IStatus, IUnicId
 
     public uint unicId { get { return _unicId; } set { _unicId = value; } }
 
-    public bool onTmxTile(InstanceManager manager, TileData tData, out Component o2)
+    public bool onTmxTile(InstanceManager manager, TileData tData, out Component o)
     {
-        o2 = null;
+        o = null;
 
         if (tile == tData.sprite)
         {
-            InstanceBox o = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
-            ((IUnicId)o).unicId = tData.unicId;
-            o.onInstantiate(manager.instanceMap);
+            InstanceBox box = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
+            box.unicId = tData.unicId;
+            box.onInstantiate(manager.instanceMap);
             return true;
         }
         // For any other sprite, the result is whether that sprite is listed in ignoreTiles.

@@ -7,11 +7,11 @@ public class InstanceCascade : MonoBehaviour, ItmxObject
         o = null;
         if (oData.type == null || !oData.type.Equals("cascade")) return false;
 
-        InstanceCascade o2 = (InstanceCascade)InstanceManager.newPrefab(this, parent);
+        InstanceCascade cascade = InstanceManager.newPrefab(this, parent);
         // Centers the sprite on the object rectangle: x 4, y 10, width 2, height 6 gives (5, 7).
-        o2.transform.position = new Vector3(oData.x + oData.width / 2f, oData.y - oData.height / 2f, parent.position.z);
-        o2.setData(oData);
-        o = o2;
+        cascade.transform.position = new Vector3(oData.x + oData.width / 2f, oData.y - oData.height / 2f, parent.position.z);
+        cascade.setData(oData);
+        o = cascade;
         return true;
     }
 

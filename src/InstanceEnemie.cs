@@ -6,9 +6,9 @@ public class InstanceEnemie : MonoBehaviour, ITmxTile
     public Vector3 offset;
     public Sprite[] ignoreTiles;
 
-    public bool onTmxTile(InstanceManager manager, TileData tData, out Component o2)
+    public bool onTmxTile(InstanceManager manager, TileData tData, out Component o)
     {
-        o2 = null;
+        o = null;
 
         // Tiles on layers with opacity above 0 and below 0.9 are rejected here; opacity 0 or from
         // 0.9 up is processed.
@@ -19,9 +19,9 @@ public class InstanceEnemie : MonoBehaviour, ITmxTile
 
         if (tile == tData.sprite)
         {
-            InstanceEnemie o = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
-            ((o.GetComponent(typeof(IUnicId)) as IUnicId)).unicId = tData.unicId;
-            o.calcHide(manager.instanceMap);
+            InstanceEnemie enemie = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
+            ((enemie.GetComponent(typeof(IUnicId)) as IUnicId)).unicId = tData.unicId;
+            enemie.calcHide(manager.instanceMap);
             return true;
         }
 

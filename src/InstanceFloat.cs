@@ -7,13 +7,13 @@ public class InstanceFloat : MonoBehaviour, ItmxGroup, ITmxLateInstanced
     public float massScale = 1f;
     public float gravity = 1f;
 
-    public Transform onTmxGroup(InstanceManager obj, Transform parent, TMX.Group gData)
+    public Transform onTmxGroup(InstanceManager manager, Transform parent, TMX.Group gData)
     {
         // Only groups whose name starts with "float" are built here; all others return null.
         if (!gData.name.StartsWith("float")) return null;
 
         InstanceFloat o = (InstanceFloat)InstanceManager.newPrefab(this, parent);
-        InstanceManager.initializeElement(obj, o, gData);
+        InstanceManager.initializeElement(manager, o, gData);
         return o.setData(gData);
     }
 

@@ -9,7 +9,7 @@ public class InstanceIce : MonoBehaviour, ItmxObject {
 	public BoxCollider2D prefBox;
 	public PolygonCollider2D prefPoly;
 
-	public bool onTmxObject (InstanceManager obj, Transform parent, TMX.Object oData, out Component o) {
+	public bool onTmxObject (InstanceManager manager, Transform parent, TMX.Object oData, out Component o) {
 		o = null;
 		if (oData.type == null || !oData.type.StartsWith ("ice")) {
 			return false;

@@ -21,8 +21,8 @@ public class InstanceItem : MonoBehaviour, ITmxTile, ICollectItem, IUnicId {
 			return;
 		}
 	}
-	public bool onTmxTile (InstanceManager manager, TileData tData, out Component o2) {
-		o2 = null;
+	public bool onTmxTile (InstanceManager manager, TileData tData, out Component o) {
+		o = null;
 		if (tile == tData.sprite) {
 			// The clone gets the tile's id, so saving and skipping work per position.
 			Instantiate (this, tData.pos + offset, Quaternion.identity, tData.parent).unicId = tData.unicId;

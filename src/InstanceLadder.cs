@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 public class InstanceLadder : MonoBehaviour, ItmxObject, ILadder {
-	public bool onTmxObject (InstanceManager obj, Transform parent, TMX.Object oData, out Component comp) {
+	public bool onTmxObject (InstanceManager manager, Transform parent, TMX.Object oData, out Component comp) {
 		comp = null;
 		if (oData.type == null || !oData.type.StartsWith ("ladder")) {
 			return false;

@@ -16,7 +16,7 @@ public class InstanceMushroom : MonoBehaviour, ITmxTile {
 
 
 
-	public bool onTmxTile(InstanceManager obj, TileData tData, out Component o) {
+	public bool onTmxTile(InstanceManager manager, TileData tData, out Component o) {
 		o = null;
 		if(tile == tData.sprite){
 			o = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);

@@ -34,7 +34,7 @@ public class InstanceTable : ScriptableObject
 		onTmxLateInstanced.Clear();
 	}
 
-	public Component instantiateObject(InstanceManager obj, Transform parent, TMX.Object oData)
+	public Component instantiateObject(InstanceManager manager, Transform parent, TMX.Object oData)
 	{
 		for (int a = 0; a < onObjects.Length; a++)
 		{
@@ -42,7 +42,7 @@ public class InstanceTable : ScriptableObject
 			if (onObjects[a] is ItmxObject)
 			{
 				Component ret;
-				if ((onObjects[a] as ItmxObject).onTmxObject(obj, parent, oData, out ret))
+				if ((onObjects[a] as ItmxObject).onTmxObject(manager, parent, oData, out ret))
 				{
 					addInstantiated(ret, oData);
 					return ret;
@@ -58,14 +58,14 @@ public class InstanceTable : ScriptableObject
 		return InstanceTable.instantiateCollider(parent, oData, prefBox, prefPoly);
 	}
 
-	public Component instantiateTileObject(InstanceManager obj, Transform parent, TMX.Object oData)
+	public Component instantiateTileObject(InstanceManager manager, Transform parent, TMX.Object oData)
 	{
 		for (int a = 0; a < onTileObjects.Length; a++)
 		{
 			if (onTileObjects[a] is ItmxObject)
 			{
 				Component ret;
-				if ((onTileObjects[a] as ItmxObject).onTmxObject(obj, parent, oData, out ret))
+				if ((onTileObjects[a] as ItmxObject).onTmxObject(manager, parent, oData, out ret))
 				{
 					addInstantiated(ret, oData);
 					return ret;
@@ -146,14 +146,14 @@ public class InstanceTable : ScriptableObject
 		}
 	}
 
-	public Transform instantiateGroup(InstanceManager obj, Transform parent, TMX.Group gData)
+	public Transform instantiateGroup(InstanceManager manager, Transform parent, TMX.Group gData)
 	{
 		Transform ret = null;
 		for (int a = 0; a < onElements.Length; a++)
 		{
 			if (onElements[a] is ItmxGroup)
 			{
-				ret = (onElements[a] as ItmxGroup).onTmxGroup(obj, parent, gData);
+				ret = (onElements[a] as ItmxGroup).onTmxGroup(manager, parent, gData);
 				if (ret != null)
 				{
 					addInstantiated(ret, gData);
@@ -167,18 +167,18 @@ public class InstanceTable : ScriptableObject
 		}
 
 		ret = InstanceManager.newObj(gData.name, parent);
-		InstanceManager.initializeElement(obj, ret, gData);
+		InstanceManager.initializeElement(manager, ret, gData);
 		return ret;
 	}
 
-	public Tilemap instantiateTilemap(InstanceManager obj, Transform parent, TMX.Layer lData)
+	public Tilemap instantiateTilemap(InstanceManager manager, Transform parent, TMX.Layer lData)
 	{
 		Tilemap ret = null;
 		for (int a = 0; a < onElements.Length; a++)
 		{
 			if (onElements[a] is ItmxTilemap)
 			{
-				ret = (onElements[a] as ItmxTilemap).onTmxTilemap(obj, parent, lData);
+				ret = (onElements[a] as ItmxTilemap).onTmxTilemap(manager, parent, lData);
 				if (ret != null)
 				{
 					addInstantiated(ret, lData);
@@ -192,21 +192,21 @@ public class InstanceTable : ScriptableObject
 		}
 
 		ret = InstanceManager.newTilemap(lData.name, parent);
-		InstanceManager.initializeElement(obj, ret, lData);
+		InstanceManager.initializeElement(manager, ret, lData);
 		return ret;
 	}
 
-	public void instantiateTile(InstanceManager obj, TileData tData)
+	public void instantiateTile(InstanceManager manager, TileData tData)
 	{
 		// The player's sprite marks the spawn. The player moves to the saved statue when it
 		// matches SavePoint, otherwise to this tile, and no tile is placed there.
-		if (obj.player.tile == tData.sprite)
+		if (manager.player.tile == tData.sprite)
 		{
 			// statueSave is set only if the statue was built before this tile.
-			if (obj.statueSave != null && obj.statueSave.unicId == SavePoint.statueId)
-				(obj.player.GetComponent(typeof(IInstanceMove)) as IInstanceMove).instanceMove(obj.statueSave.pos.position);
+			if (manager.statueSave != null && manager.statueSave.unicId == SavePoint.statueId)
+				(manager.player.GetComponent(typeof(IInstanceMove)) as IInstanceMove).instanceMove(manager.statueSave.pos.position);
 			else
-				(obj.player.GetComponent(typeof(IInstanceMove)) as IInstanceMove).instanceMove(tData.pos + obj.player.offset);
+				(manager.player.GetComponent(typeof(IInstanceMove)) as IInstanceMove).instanceMove(tData.pos + manager.player.offset);
 			return;
 		}
 
@@ -215,7 +215,7 @@ public class InstanceTable : ScriptableObject
 			if (onTiles[a] is ITmxTile)
 			{
 				Component ret;
-				if ((onTiles[a] as ITmxTile).onTmxTile(obj, tData, out ret))
+				if ((onTiles[a] as ITmxTile).onTmxTile(manager, tData, out ret))
 				{
 					addInstantiated(ret, null);
 					return;

@@ -69,21 +69,21 @@ public class InstanceMove : MonoBehaviour, ItmxGroup, ITmxInstanced {
 			}
 		}
 	}
-	public Transform onTmxGroup (InstanceManager obj, Transform parent, TMX.Group gData) {
+	public Transform onTmxGroup (InstanceManager manager, Transform parent, TMX.Group gData) {
 		if (!gData.name.StartsWith ("move")) {
 			return null;
 		}
-		InstanceMove wlk = InstanceManager.newPrefab (this, parent);
-		InstanceManager.initializeElement (obj, wlk, gData);
-		gData.tryFloat ("start", out wlk.tStart);
-		return wlk.transform;
+		InstanceMove move = InstanceManager.newPrefab (this, parent);
+		InstanceManager.initializeElement (manager, move, gData);
+		gData.tryFloat ("start", out move.tStart);
+		return move.transform;
 	}
-	public void onTmxInstanced (InstanceManager obj, TMX.Properties prop) {
+	public void onTmxInstanced (InstanceManager manager, TMX.Properties prop) {
 		string lName = string.Empty;
 		// The line must already be registered, so line objects must be built before this runs.
 		prop.tryString ("line", out lName, lName);
 		if (!string.IsNullOrEmpty(lName)) {
-			line = obj.instanceMap.lines.Find (o => o.name.Equals (lName));
+			line = manager.instanceMap.lines.Find (o => o.name.Equals (lName));
 		}
 		bool b = enabled;
 		prop.tryBool ("enable", out b, b);

@@ -148,7 +148,7 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 		gameObject.SetActive(true);
 	}
 
-	public void initTile(InstanceManager obj, TileData tData) { }
+	public void initTile(InstanceManager manager, TileData tData) { }
 
 	public void onColEnter(Collider2DCheck obj) {
 		if(obj == cols.water && cols.water.isSameTag) {
