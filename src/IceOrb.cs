@@ -37,8 +37,8 @@ public class IceOrb : MonoBehaviour {
 		// distOrbs.
 		_dist = Mathf.Clamp(_dist+Time.deltaTime*velTime, 0, distOrbs);
 		// t sets the phase, so t values 0, 0.667 and 1.333 space three orbs 120 degrees apart.
-		float pi = t*3.1415927f;
-		pos.Set(Mathf.Sin(pi+Time.time*vel)*_dist, Mathf.Cos(pi+Time.time*vel)*_dist, 0);
+		float phase = t*Mathf.PI;
+		pos.Set(Mathf.Sin(phase+Time.time*vel)*_dist, Mathf.Cos(phase+Time.time*vel)*_dist, 0);
 		transform.position = target.position + pos;
 		transform.Rotate(rot*Time.deltaTime);
 	}

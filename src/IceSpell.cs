@@ -90,11 +90,11 @@ public class IceSpell : MonoBehaviour {
 		if(tSpell == 1) {
 			iceShield.gameObject.SetActive(false);
 
-			int num = 0;
-			foreach(IceOrb o in lOrbs) if(o.enabled) num++;
+			int nActive = 0;
+			foreach(IceOrb o in lOrbs) if(o.enabled) nActive++;
 
 			// Only starts the orbs that are missing, so orbs already running keep their positions.
-			for(int i = 0; i < nOrb-num; i++) {
+			for(int i = 0; i < nOrb-nActive; i++) {
 				lOrbs.Find(o => !o.enabled).play();
 			}
 			

@@ -12,7 +12,7 @@ public class InstanceFloat : MonoBehaviour, ItmxGroup, ITmxLateInstanced
         // Only groups whose name starts with "float" are built here; all others return null.
         if (!gData.name.StartsWith("float")) return null;
 
-        InstanceFloat o = (InstanceFloat)InstanceManager.newPrefab(this, parent);
+        InstanceFloat o = InstanceManager.newPrefab(this, parent);
         InstanceManager.initializeElement(manager, o, gData);
         return o.setData(gData);
     }
@@ -73,38 +73,38 @@ public class InstanceFloat : MonoBehaviour, ItmxGroup, ITmxLateInstanced
         }
 
         //Configure FloatWater
-        List<Transform> li = new List<Transform>();
+        List<Transform> lPoints = new List<Transform>();
         foreach (InstanceReference t in GetComponentsInChildren<InstanceReference>())
         {
             if (t.name.Equals("float"))
             {
-                li.Add(t.transform);
+                lPoints.Add(t.transform);
             }
         }
 
         // Without "float" reference children, p1 and p2 go at the block's left and right edges on
         // the surface line; with no composite collider found, both sit at x 0.
-        if (li.Count == 0)
+        if (lPoints.Count == 0)
         {
             Transform pA = InstanceManager.newObj("p1", transform);
             pA.position = new Vector3(limits.x, FloatWater.surfaceLine());
-            li.Add(pA);
+            lPoints.Add(pA);
 
             Transform pB = InstanceManager.newObj("p2", transform);
             pB.position = new Vector3(limits.y, FloatWater.surfaceLine());
-            li.Add(pB);
+            lPoints.Add(pB);
         }
 
-        water.vPoints = li.ToArray();
+        water.vPoints = lPoints.ToArray();
     }
 
     public void setDynamic()
     {
-        Rigidbody2D child = GetComponent<Rigidbody2D>();
-        child.bodyType = RigidbodyType2D.Dynamic;
+        Rigidbody2D body = GetComponent<Rigidbody2D>();
+        body.bodyType = RigidbodyType2D.Dynamic;
         // mass is the inspector value plus the scaled block masses: 2 plus blocks 3 and 5 at scale
         // 0.5 gives 6.
-        child.mass = mass;
-        child.gravityScale = gravity;
+        body.mass = mass;
+        body.gravityScale = gravity;
     }
 }

@@ -81,19 +81,18 @@ public class InstanceHide : MonoBehaviour, IUnicId, ItmxGroup, ITmxInstanced {
 		prop.tryBool ("bChest", out bChest, bChest);
 		prop.tryEnum<Ease> ("tCurve", out tCurve, tCurve);
 		prop.tryBool ("bSave", out bSave, bSave);
-		List<GameObject> vActive = new List<GameObject> (this.vActive);
-		foreach (Transform t in GetComponentsInChildren<Transform> ()) {
-			if (t.parent == transform && t != tilemapHide.transform) {
-				t.gameObject.SetActive (false);
-				vActive.Add (t.gameObject);
+		List<GameObject> lActive = new List<GameObject> (vActive);
+		foreach (Transform child in GetComponentsInChildren<Transform> ()) {
+			if (child.parent == transform && child != tilemapHide.transform) {
+				child.gameObject.SetActive (false);
+				lActive.Add (child.gameObject);
 			}
 		}
-		this.vActive = vActive.ToArray ();
+		vActive = lActive.ToArray ();
 	}
 	public void onTriggerEnter2D (Collider2D col) {
 		if (col.CompareTag ("Player")) {
-			// This reduces to bSave || bChest.
-			if (bSave || (!bSave && bChest)) {
+			if (bSave || bChest) {
 				SavePoint.addPermanentEvent (unicId);
 			}
 			// The collider is disabled first so the trigger cannot fire again during the fade.

@@ -65,7 +65,7 @@ public class InstanceLava : MonoBehaviour, ItmxTilemap, ITmxLateInstanced {
 		glow.size = new Vector2 (over.size.x + 1, glow.size.y);
 		// There is one particle emitter per 7 units of surface plus one, each placed at random
 		// along it; for example, 20 units gives 3.
-		for (int i = (int)(over.size.x / 7) + 1, j = 0; j < i; j++) {
+		for (int i = 0, n = (int)(over.size.x / 7) + 1; i < n; i++) {
 			LineParticles p = InstanceManager.newPrefab (prefPart, over.transform);
 			p.p1 = Vector3.zero;
 			p.p2 = Vector3.right * over.size.x;

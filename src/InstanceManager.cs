@@ -169,12 +169,12 @@ public class InstanceManager : MonoBehaviour
 		statueSave = null;
 
 		// Links each map tileset to the entry whose source ends with the same path.
-		foreach (TMX.Tileset terran in map.tilesets)
+		foreach (TMX.Tileset tileset in map.tilesets)
 			foreach (TilesetSprite tilesetSprite in tilesetTable.tilesets)
 			{
-				if (terran.getSource().EndsWith(tilesetSprite.source))
+				if (tileset.getSource().EndsWith(tilesetSprite.source))
 				{
-					terran.obj = tilesetSprite;
+					tileset.obj = tilesetSprite;
 					break;
 				}
 			}
@@ -198,27 +198,27 @@ public class InstanceManager : MonoBehaviour
 	/// </summary>
 	public Sprite getSprite(uint id)
 	{
-		var terran = map.tilesets;
+		var tilesets = map.tilesets;
 		if (id <= 0)
 			return null;
-		else if (id >= terran[2].firstgid)
-			return (terran[2].obj as TilesetSprite).sprites[id - terran[2].firstgid];
-		else if (id >= terran[1].firstgid)
-			return (terran[1].obj as TilesetSprite).sprites[id - terran[1].firstgid];
+		else if (id >= tilesets[2].firstgid)
+			return (tilesets[2].obj as TilesetSprite).sprites[id - tilesets[2].firstgid];
+		else if (id >= tilesets[1].firstgid)
+			return (tilesets[1].obj as TilesetSprite).sprites[id - tilesets[1].firstgid];
 		else
-			return (terran[0].obj as TilesetSprite).sprites[id - terran[0].firstgid];
+			return (tilesets[0].obj as TilesetSprite).sprites[id - tilesets[0].firstgid];
 	}
 	public Tile getTile(uint id)
 	{
-		var terran = map.tilesets;
+		var tilesets = map.tilesets;
 		if (id <= 0)
 			return null;
-		else if (id >= terran[2].firstgid)
-			return (terran[2].obj as TilesetSprite).tiles[id - terran[2].firstgid];
-		else if (id >= terran[1].firstgid)
-			return (terran[1].obj as TilesetSprite).tiles[id - terran[1].firstgid];
+		else if (id >= tilesets[2].firstgid)
+			return (tilesets[2].obj as TilesetSprite).tiles[id - tilesets[2].firstgid];
+		else if (id >= tilesets[1].firstgid)
+			return (tilesets[1].obj as TilesetSprite).tiles[id - tilesets[1].firstgid];
 		else
-			return (terran[0].obj as TilesetSprite).tiles[id - terran[0].firstgid];
+			return (tilesets[0].obj as TilesetSprite).tiles[id - tilesets[0].firstgid];
 	}
 
 	

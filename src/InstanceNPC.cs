@@ -116,11 +116,11 @@ public class InstanceNPC : Interactive, ItmxObject{
 		// and ends the dialogue. Later presses do nothing.
 		if(idDialog < lines.Length-1){
 			idDialog ++;
-			bool start = idDialog+1 < lines.Length;
-			BubbleDialog.setTextAnim(strLocLn(lines[idDialog]), start, start);
+			bool bMore = idDialog+1 < lines.Length;
+			BubbleDialog.setTextAnim(strLocLn(lines[idDialog]), bMore, bMore);
 			_delay 	= 1f;
 			//If it's end
-			if(!start)
+			if(!bMore)
 				SceneScriptManager.onEndDialog(this);
 		}
 	}
@@ -146,16 +146,16 @@ public class InstanceNPC : Interactive, ItmxObject{
 	/// </summary>
 	public void setLines(params string[] keys){
 		idDialog = -1;
-		List<string> ll = new List<string>();
+		List<string> lLines = new List<string>();
 		foreach (var item in keys) {
 			for(int i=0; i<vKeys.Length; i++){
 				if(vKeys[i].Equals(item)){
-					ll.AddRange( vTexts[i].Split(new string[]{"\n\r","\r","\n"},
+					lLines.AddRange( vTexts[i].Split(new string[]{"\n\r","\r","\n"},
 						System.StringSplitOptions.RemoveEmptyEntries));
 				}
 			}
 		}
-		lines = ll.ToArray();
+		lines = lLines.ToArray();
 	}
 
 }

@@ -16,9 +16,9 @@ public class InstanceTorch : MonoBehaviour,ITmxTile, ItmxObject {
 	public bool onTmxTile(InstanceManager manager, TileData tData, out Component o){
 		o = null;
 		if(tile == tData.sprite){
-			var nTorch = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
-			o = nTorch;
-			nTorch.onInstantiate(manager.instanceMap);
+			var torch = Instantiate(this, tData.pos + offset, Quaternion.identity, tData.parent);
+			o = torch;
+			torch.onInstantiate(manager.instanceMap);
 			return true;
 		}
 		return InstanceTile.listIgnore(ignoreTiles, tData.sprite);
@@ -29,15 +29,15 @@ public class InstanceTorch : MonoBehaviour,ITmxTile, ItmxObject {
 		if(tile == oData.tile){
 			// Tile objects use pos2 relative to the parent, so the parent position is added,
 			// unlike the tile path, which uses tData.pos directly.
-			var nTorch = Instantiate(this, oData.pos2 + parent.position + offset, Quaternion.identity, parent);
+			var torch = Instantiate(this, oData.pos2 + parent.position + offset, Quaternion.identity, parent);
 			// A horizontally flipped torch is shifted 0.5 left to stay over its map cell.
-			nTorch.transform.position -= Vector3.right * (oData.flipX? 0.5f: 0);
-			nTorch.transform.localScale = oData.scale;
-			nTorch.transform.Rotate(oData.eulerAngles);
-			nTorch.render.flipX = oData.flipX;
-			nTorch.render.flipY = oData.flipY;
-			nTorch.onInstantiate(manager.instanceMap);
-			o = nTorch;
+			torch.transform.position -= Vector3.right * (oData.flipX? 0.5f: 0);
+			torch.transform.localScale = oData.scale;
+			torch.transform.Rotate(oData.eulerAngles);
+			torch.render.flipX = oData.flipX;
+			torch.render.flipY = oData.flipY;
+			torch.onInstantiate(manager.instanceMap);
+			o = torch;
 			return true;
 		}
 		o = null;
