@@ -64,12 +64,12 @@ public class Butterfly : Pawn, ICollider2DCheck, IStatus, IUnicId, ITmxLateInsta
 
     if (target != null) {
       pos = target.position;
-      sRender.flipX = pos.x - transform.position.x < 0 ? true : false;
+      sRender.flipX = pos.x - transform.position.x < 0;
       Debug.DrawLine(transform.position, pos, Color.red);
       transform.position = Vector3.MoveTowards(transform.position, pos, 3.5f * Time.deltaTime);
     } else {
       pos = line.transform.position + line.overLength(d);
-      sRender.flipX = pos.x - transform.position.x < 0 ? true : false;
+      sRender.flipX = pos.x - transform.position.x < 0;
 
       Debug.DrawLine(transform.position, pos);
       transform.position = Vector3.MoveTowards(transform.position, pos, 2f * Time.deltaTime);

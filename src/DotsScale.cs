@@ -38,9 +38,9 @@ public class DotsScale : MonoBehaviour {
 		}
 	}
 	
-	void apply(SpriteRenderer spt, Vector3 scale, float t2){
+	void apply(SpriteRenderer spt, Vector3 scale, float delay){
 		// Dot i starts i*0.33/time later. With time 1, dot 2 reads the curve at t-0.66.
-		spt.transform.localScale = scale * curve.Evaluate(t - t2/time);
+		spt.transform.localScale = scale * curve.Evaluate(t - delay/time);
 		// A timeDisable of zero or less never switches the update off.
 		if(timeDisable > 0 && t >= timeDisable){
 			enabled = false;

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class LavaOffset : MonoBehaviour {
 	private static LavaOffset singleton;
-	public UnityEngine.Vector2 vel = UnityEngine.Vector2.one;
+	public Vector2 vel = Vector2.one;
 	public int sortingOrder;
-	private UnityEngine.Vector2 offset = UnityEngine.Vector2.zero;
-	private UnityEngine.Renderer render;
+	private Vector2 offset = Vector2.zero;
+	private Renderer render;
 	
 	void Start(){
 		render = GetComponent<Renderer>();

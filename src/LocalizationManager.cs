@@ -23,9 +23,9 @@ public static class LocalizationManager {
 		public string name;
 		public string dataPath;
 
-		public LanguageInfo (string n, string d){
-			lang = n;
-			dataPath = d;
+		public LanguageInfo (string lang, string dataPath){
+			this.lang = lang;
+			this.dataPath = dataPath;
 		}
 	}
 

@@ -51,9 +51,7 @@ public class LocalizedTextMeshEvent : LocalizedTextBase {
 	/// </summary>
 	public void breakAll(){
 		string t = string.Empty;
-		char c;
-		foreach (var item in text.text) {
-			c = item;
+		foreach (char c in text.text) {
 			if(t.Length == 0) t += c;
 			else t += "\n" + c;
 		}

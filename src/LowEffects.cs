@@ -26,7 +26,7 @@ public class LowEffects : MonoBehaviour
                 Transform p = t.vActive[0].transform;
                 if (p != null)
                 {
-                    Light l = (Light)InstanceManager.newPrefab(point, p);
+                    Light l = InstanceManager.newPrefab(point, p);
                     l.transform.localPosition = Vector3.back;
                 }
             }

@@ -109,14 +109,14 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 	public Vector3 overLength (float d) {
 		// The modulo wraps distance into [0, lenght), including negative values.
 		d = (d + lenght) % lenght;
-		float t1 = 0, t2 = 0;
+		float dStart = 0, dEnd = 0;
 		for (int i = 0; i < paths.Count; i++) {
-			t2 += paths [i].lenght;
-			if (d >= t1 && d <= t2) {
-				d = Mathf.InverseLerp (t1, t2, d);
+			dEnd += paths [i].lenght;
+			if (d >= dStart && d <= dEnd) {
+				d = Mathf.InverseLerp (dStart, dEnd, d);
 				return paths [i].overValue (d);
 			}
-			t1 += paths [i].lenght;
+			dStart += paths [i].lenght;
 		}
 		print ("...");
 		return pEnd;
@@ -157,7 +157,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 		line.setData (oData, manager.instanceMap.layerPlus);
 		return true;
 	}
-	void setData (TMX.Object oData, Transform lPlus) {
+	void setData (TMX.Object oData, Transform layerPlus) {
 		if (oData.type.StartsWith ("line")) {
 			oData.tryFloat ("time", out time, time);
 			oData.tryBool ("on", out on, on);
@@ -168,7 +168,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 		}
 		if (oData.polyline != null) {
 			// Points are stored relative to the line's own position.
-			Vector3 v3 = transform.position - oData.pos2;
+			Vector3 offset = transform.position - oData.pos2;
 			LinePath p = new LinePath ();
 			oData.tryFloat ("stop", out p.stop, defStop);
 			oData.tryBool ("render", out p.render, p.render);
@@ -188,7 +188,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 			}
 			int k = 0;
 			foreach (Vector2 v in oData.polyline.values) {
-				p.points[k].Set (v.x - v3.x, v.y - v3.y, 0);
+				p.points[k].Set (v.x - offset.x, v.y - offset.y, 0);
 				if (p.render) {
 					// Drawn positions are lowered by half a pixel.
 					l.SetPosition (n + k, transform.position + p.points[k] + Vector3.down * (1f / InstanceManager.PPU / 2));
@@ -196,7 +196,7 @@ public class InstanceLine : MonoBehaviour, ItmxObject, ITmxInstanced {
 				k++;
 			}
 			if (p.stop > 0) {
-				SpriteRenderer sr = InstanceManager.newPrefab (prefDot, lPlus);
+				SpriteRenderer sr = InstanceManager.newPrefab (prefDot, layerPlus);
 				sr.transform.position = transform.position + p.pEnd + Vector3.down * (1f / InstanceManager.PPU / 2);
 			}
 			p.init ();

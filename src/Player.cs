@@ -13,9 +13,9 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 	public AudioSource	steps;
   public IceSpell		iceOrb;
 
-	private Collider2D		col1, col2;
+	private Collider2D		colCapsule, colGround;
 	private bool			ignoreJump;
-	private static			RaycastHit2D hit;
+	private static			RaycastHit2D waterHit;
 
 	[Header("Player")]
 	public float		velocity	  = 5;
@@ -86,13 +86,13 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 		// Holding down on a platform or box turns off its collision for 0.3 seconds so the player
 		// drops through.
 		if(axis.y < -0.5f) {
-			col1 = cols.capsule;
-			col2 = cols.jump.col;
-			if(col2 != null) {
-				if(col2.CompareTag("platform") || col2.CompareTag("box")) {
-					if(ignoreCols.addIgnoreCols(col1, col2, 0.3f)) {
-						cols.jump.ignoreCollision(col2, 0.3f);
-						cols.wall.ignoreCollision(col2, 0.3f);
+			colCapsule = cols.capsule;
+			colGround = cols.jump.col;
+			if(colGround != null) {
+				if(colGround.CompareTag("platform") || colGround.CompareTag("box")) {
+					if(ignoreCols.addIgnoreCols(colCapsule, colGround, 0.3f)) {
+						cols.jump.ignoreCollision(colGround, 0.3f);
+						cols.wall.ignoreCollision(colGround, 0.3f);
 					}
 				}
 			}
@@ -152,8 +152,8 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 
 	public void onColEnter(Collider2DCheck obj) {
 		if(obj == cols.water && cols.water.isSameTag) {
-			hit = Physics2D.Raycast(cols.water.transform.position+Vector3.up, Vector3.down, 2, cols.water.layerMask);
-			splash(hit.point);
+			waterHit = Physics2D.Raycast(cols.water.transform.position+Vector3.up, Vector3.down, 2, cols.water.layerMask);
+			splash(waterHit.point);
 		} else if(obj == cols.wall) {
 			// A wall touching while standing on a block or platform is dropped, so the player does
 			// not stick to it.
@@ -243,7 +243,7 @@ public class Player : Pawn, IStatus, ICollider2DCheck, IInstanceMove, IOnCollect
 
 	void splash(Vector3 pos) {
 		if(!actor.stMove.active) actor.stMove.play();
-		SpriteAnim splash = (SpriteAnim)Instantiate(prefSplash, pos, Quaternion.identity);
+		SpriteAnim splash = Instantiate(prefSplash, pos, Quaternion.identity);
 		splash.gameObject.SetActive(true);
 		Destroy(splash.gameObject, 0.8f);
 	}

@@ -5,7 +5,7 @@ public class Pow : MonoBehaviour {
 	public Collider2D[] cols;
 	public SpriteRenderer glow;
 
-	Color c2 = new Color(1, 1, 1, 0);
+	Color whiteAlpha = new Color(1, 1, 1, 0);
 	float t;
 
 	void Start(){
@@ -20,7 +20,7 @@ public class Pow : MonoBehaviour {
 	}
 
 	void Update(){
-		glow.color = Color.Lerp(Color.white, c2, DOVirtual.EasedValue(0, 1, t, Ease.OutSine));
+		glow.color = Color.Lerp(Color.white, whiteAlpha, DOVirtual.EasedValue(0, 1, t, Ease.OutSine));
 		// t rises twice per second, so the glow fades in 0.5 s and then the object is destroyed.
 		t += Time.deltaTime * 2;
 

@@ -14,7 +14,7 @@ public class SliderAudioVolume : MonoBehaviour
 
     public void Start()
     {
-        ButtonSfx.tMute = toNormalize;
+        ButtonSfx.tMute = 0.1f;
         UISettings.addResetListener(gameObject, reset);
         slider = GetComponent<Slider>();
         if (slider && AudioSettings.singleton)

@@ -98,33 +98,33 @@ public class TMX_MapLoader : MonoBehaviour
                 if (item.objects == null)
                     continue;
 
-                foreach (var item2 in item.objects)
+                foreach (var obj in item.objects)
                 {
-                    item2.objGroup = item;
+                    obj.objGroup = item;
 
-                    item2.x /= PPU;
-                    item2.y /= -PPU;
-                    item2.width /= PPU;
-                    item2.height /= PPU;
+                    obj.x /= PPU;
+                    obj.y /= -PPU;
+                    obj.width /= PPU;
+                    obj.height /= PPU;
 
                     // The top bit of gid is the horizontal flip and bit 30 the vertical flip; both
                     // are cleared afterwards so gid holds only the tile index.
-                    item2.flipX = (item2.gid & 0xffffffff80000000) > 0;
-                    item2.flipY = (item2.gid & 1 << 30) != 0;
-                    item2.gid &= (unchecked((uint)~(0xffffffff80000000 | 1 << 30)));
+                    obj.flipX = (obj.gid & 0x80000000) != 0;
+                    obj.flipY = (obj.gid & 1 << 30) != 0;
+                    obj.gid &= ~(0x80000000 | 1u << 30);
 
-                    var poly = item2.getPolygon();
+                    var poly = obj.getPolygon();
                     if (poly != null)
                     {
                         // Points are "x,y" pairs separated by spaces, and each is converted to
                         // world units with y negated like positions.
-                        var array = poly.points.Split(' ');
+                        var pairs = poly.points.Split(' ');
 
-                        poly.values = new Vector2[array.Length];
-                        for (int a = 0; a < array.Length; a++)
+                        poly.values = new Vector2[pairs.Length];
+                        for (int a = 0; a < pairs.Length; a++)
                         {
-                            var point = array[a].Split(',');
-                            poly.values[a] = new Vector2(float.Parse(point[0], CultureInfo.InvariantCulture) / PPU, float.Parse(point[1], CultureInfo.InvariantCulture) / -PPU);
+                            var xy = pairs[a].Split(',');
+                            poly.values[a] = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture) / PPU, float.Parse(xy[1], CultureInfo.InvariantCulture) / -PPU);
                         }
 
                         poly.points = null;

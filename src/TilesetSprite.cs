@@ -24,7 +24,7 @@ public class TilesetSprite : System.IComparable<TilesetSprite>
 			return -1;
 
 		int tId = terranIds[spriteId - 1];
-		return tId - (tId / 10) * 10;
+		return tId % 10;
 	}
 
 	public int encode(int t1, int t2, int t3, int t4)
