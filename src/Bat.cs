@@ -17,7 +17,7 @@ public class Bat : Pawn, ICollider2DCheck, IStatus, IUnicId {
   private Vector2 mov;
 
   private float _tSpeed;
-  public bool speed {
+  public bool bSpeed {
     // True for 0.5 s after the last time it was set true; setting false does nothing, so the
     // window simply runs out.
     get { return _tSpeed - Time.time >= 0; }
@@ -31,7 +31,7 @@ public class Bat : Pawn, ICollider2DCheck, IStatus, IUnicId {
 
       // The cap grows along animMov over the first 10 s of the chase; e.g. 5 s in evaluates the
       // curve at 0.5 and scales it by 4 while the view collider holds the player, else by 3.
-      return animMov.Evaluate((Time.time - tTarget) / 10f) * (speed ? 4f : 3f);
+      return animMov.Evaluate((Time.time - tTarget) / 10f) * (bSpeed ? 4f : 3f);
     }
   }
 
@@ -56,8 +56,8 @@ public class Bat : Pawn, ICollider2DCheck, IStatus, IUnicId {
       setHit._damage = 0;
     } else {
       setHit._damage = 1;
-      speed = cols.view.inCollision;
-      alert.SetActive(speed);
+      bSpeed = cols.view.inCollision;
+      alert.SetActive(bSpeed);
     }
 
     mov.Set(

@@ -80,14 +80,14 @@ public class BubbleDialog : MonoBehaviour {
 	}
 
 	public static bool setText(string str, bool bBut = false, bool bArrow = false){
-		return singleton.setText2(str, bBut, bArrow, false);
+		return singleton.showText(str, bBut, bArrow, false);
 	}
 
 	public static bool setTextAnim(string str, bool bBut, bool bArrow){
-		return singleton.setText2(str, bBut, bArrow, true);
+		return singleton.showText(str, bBut, bArrow, true);
 	}
 
-	bool setText2(string str, bool bBut, bool bArrow, bool bAnim){
+	bool showText(string str, bool bBut, bool bArrow, bool bAnim){
 		// While the fade sequence runs, calls are refused and return false, so callers must retry.
 		if(bLock)
 			return false; //se esta fazendo a animacao ignora o proximo comando
@@ -110,14 +110,14 @@ public class BubbleDialog : MonoBehaviour {
 	}
 
 	public static bool setCost(string str, int cost, bool bPay){
-		return singleton.setCost2(str, cost, bPay, false);
+		return singleton.showCost(str, cost, bPay, false);
 	}
 
 	public static bool setCostAnim(string str, int cost, bool bPay){
-		return singleton.setCost2(str, cost, bPay, true);
+		return singleton.showCost(str, cost, bPay, true);
 	}
 
-	bool setCost2(string str, int cost, bool bPay, bool bAnim){
+	bool showCost(string str, int cost, bool bPay, bool bAnim){
 		if(bLock)
 			return false; //se esta fazendo a animacao ignora o proximo comando
 
@@ -184,9 +184,9 @@ public class BubbleDialog : MonoBehaviour {
 	}
 
 	void setBG(bool bAnim = true) {
-		TextGenerationSettings tt = text.GetGenerationSettings(Vector2.one);
+		TextGenerationSettings settings = text.GetGenerationSettings(Vector2.one);
 		// Measures the pending string, not the one shown. Width never goes below 100.
-		Vector2 v = new Vector2(text.cachedTextGenerator.GetPreferredWidth(str, tt), text.cachedTextGenerator.GetPreferredHeight(str, tt));
+		Vector2 v = new Vector2(text.cachedTextGenerator.GetPreferredWidth(str, settings), text.cachedTextGenerator.GetPreferredHeight(str, settings));
 		if(v.x < 100) v.x = 100;
 		text.GetComponent<RectTransform>().sizeDelta = v;
 

@@ -37,18 +37,18 @@ public class ButtonStyleTable : ScriptableObject
         }
     }
 
-    public void setAllStyles(GameObject _this)
+    public void setAllStyles(GameObject root)
     {
         // Includes inactive children, so hidden menus are styled too.
-        Selectable[] selectables = _this.GetComponentsInChildren<Selectable>(true);
+        Selectable[] selectables = root.GetComponentsInChildren<Selectable>(true);
 
         foreach (Selectable item in selectables)
             item.colors = colors;
     }
 
-    public void setAllText(GameObject _this)
+    public void setAllText(GameObject root)
     {
-        Text[] texts = _this.GetComponentsInChildren<Text>(true);
+        Text[] texts = root.GetComponentsInChildren<Text>(true);
 
         foreach (Text item in texts)
         {

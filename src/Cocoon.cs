@@ -67,9 +67,9 @@ public class Cocoon : Pawn, IUnicId, ICollider2DCheck, IStatus, ITmxLateInstance
     if (hit) {
       // Thread runs to 0.35 above the ceiling hit; it is centered on the gap and stretched in x by
       // its height.
-      var height = new Vector3(hit.point.x, hit.point.y + 0.35f, transform.position.z) - transform.position;
-      objLine.transform.position = transform.position + height * 0.5f + Vector3.down * 0.10f;
-      objLine.transform.localScale = new Vector3(height.y, 1f, 1f);
+      var span = new Vector3(hit.point.x, hit.point.y + 0.35f, transform.position.z) - transform.position;
+      objLine.transform.position = transform.position + span * 0.5f + Vector3.down * 0.10f;
+      objLine.transform.localScale = new Vector3(span.y, 1f, 1f);
     } else {
       Debug.LogError("* Casulo não foi pendurado!");
       objLine.SetActive(false);

@@ -32,17 +32,17 @@ public class FloatWater : MonoBehaviour {
 	void addForce(Vector3 pos){
 		if(!isFloating(pos)) return;
 
-		float wL = surfaceLine() + offset;
+		float waterLine = surfaceLine() + offset;
 		// Force scales with depth and mass, so lift ignores mass. 0.5 deep with floatForce 10
 		// gives 5 units/s² upward.
-		rigb.AddForce(Vector2.up * (wL - pos.y) * floatForce * rigb.mass);
+		rigb.AddForce(Vector2.up * (waterLine - pos.y) * floatForce * rigb.mass);
 	}
 
 	void addForcePos(Vector3 pos){
 		if(!isFloating(pos)) return;
 		
-		float wL = surfaceLine() + offset;
-		rigb.AddForceAtPosition(Vector3.up * (wL - pos.y) * floatForce * rigb.mass, pos);
+		float waterLine = surfaceLine() + offset;
+		rigb.AddForceAtPosition(Vector3.up * (waterLine - pos.y) * floatForce * rigb.mass, pos);
 	}
 	
 	bool isFloating(Vector3 pos){

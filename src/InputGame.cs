@@ -34,15 +34,15 @@ public class InputGame : MonoBehaviour {
     public static TDeviceStyle getDeviceStyle(InputActions inputActions, InputDevice virtualDevice) {
         // A virtual device wins, since the action set is pinned to it.
         if (virtualDevice != null) {
-            return getDeviceStyle2(inputActions, virtualDevice.DeviceStyle);
+            return toDeviceStyle(inputActions, virtualDevice.DeviceStyle);
         }
         if (inputActions.ActiveDevice != null) {
-            return getDeviceStyle2(inputActions, inputActions.ActiveDevice.DeviceStyle);
+            return toDeviceStyle(inputActions, inputActions.ActiveDevice.DeviceStyle);
         }
         return TDeviceStyle.Keyboard1;
     }
 
-    static TDeviceStyle getDeviceStyle2(InputActions inputActions, InputDeviceStyle idStyle) {
+    static TDeviceStyle toDeviceStyle(InputActions inputActions, InputDeviceStyle idStyle) {
         if (idStyle == InputDeviceStyle.Unknown) { //键盘为鼠标最后更新时，使用键盘
             // Ties go to Keyboard1, the arrow keys.
             if (inputActions.axis1.UpdateTick >= inputActions.axis2.UpdateTick)

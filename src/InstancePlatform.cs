@@ -28,7 +28,6 @@ public class InstancePlatform : MonoBehaviour, IUnicId, ITmxLateInstanced {
 		enabled = line != null && line.on;
 	}
 
-	#region implemented abstract members of InstanceLoader
 	public void onTmxLateInstanced(InstanceManager manager, TMX.Properties prop){
 		foreach (var l in manager.instanceMap.lines) {
 			for(int i=0; i<l.paths.Count; i++)
@@ -70,5 +69,4 @@ public class InstancePlatform : MonoBehaviour, IUnicId, ITmxLateInstanced {
 		if(line != null)
 			transform.position = line.transform.position + line.overTime(Time.timeSinceLevelLoad + tStart);
 	}
-	#endregion
 }

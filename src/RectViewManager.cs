@@ -45,7 +45,7 @@ public class RectViewManager : MonoBehaviour, ITmxManager
 	}
 
 	static RectViewManager singleton = null;
-	static public void addRectView(RectView rect)
+	static public void addRectView(RectView view)
 	{
 		if (singleton == null)
 		{
@@ -57,8 +57,8 @@ public class RectViewManager : MonoBehaviour, ITmxManager
 			}
 		}
 		// Duplicate registrations are ignored.
-		if (!singleton.lRect.Contains(rect))
-			singleton.lRect.Add(rect);
+		if (!singleton.lRect.Contains(view))
+			singleton.lRect.Add(view);
 	}
 
 	void Awake()
@@ -90,12 +90,12 @@ public class RectViewManager : MonoBehaviour, ITmxManager
 	}
 
 
-	void calcRect(RectView rect)
+	void calcRect(RectView view)
 	{
-		if (rect == null || !rect.enabled) return;
+		if (view == null || !view.enabled) return;
 		// Edges touching count as overlap, so a view lying exactly on the boundary stays active.
-		if (rect.xMin > _xMax || rect.xMax < _xMin || rect.yMin > _yMax || rect.yMax < _yMin)
-			rect.setActive(false);
-		else rect.setActive(true);
+		if (view.xMin > _xMax || view.xMax < _xMin || view.yMin > _yMax || view.yMax < _yMin)
+			view.setActive(false);
+		else view.setActive(true);
 	}
 }

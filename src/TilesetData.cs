@@ -7,7 +7,7 @@ public class TilesetData : ScriptableObject
 	public TilesetSprite[] tilesets;
 
 	/// <summary>
-	/// Sorts by source, ordinal by culture.
+	/// Sorts by source name, compared by culture.
 	/// </summary>
 	[ContextMenu("Sort by source name")]
 	void sort()
