@@ -5,7 +5,7 @@ using UnityEngine;
 /// distMin and distMax when switching modes.
 /// </summary>
 public class IceOrb : MonoBehaviour {
-	public static float distOrbs = 1.3f;
+	public static float distOrbs = distMax;
 
 	public GameObject sprite, col;
   public ParticleSystem particle;

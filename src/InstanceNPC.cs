@@ -64,7 +64,7 @@ public class InstanceNPC : Interactive, ItmxObject{
 		List<string>	sTexts 	= new List<string> ();
 		// Every property whose name starts with "text" is kept, so the key sets can be switched
 		// later with setLines.
-		foreach (var p in oData.propertys) {
+		foreach (var p in oData.properties) {
 			if(!p.name.StartsWith("text")) continue;
 			sKeys 	.Add(p.name);
 			sTexts	.Add(p.text);

@@ -77,7 +77,7 @@ public static class LocalizationManager {
 	public static string getLocalizedValue(string id){
 		// The table is reloaded lazily on the first lookup after the language changes.
 		if(loadLang != selLang) 	loadLocalizedTexts(selLang);
-		string localizedValue = id;
+		string localizedValue;
 		// Ids with no translation are shown unchanged.
 		if(localizedText.TryGetValue(id, out localizedValue))
 			return localizedValue;

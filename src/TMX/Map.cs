@@ -125,7 +125,7 @@ namespace TMX
     {
         [XmlArray("properties")]
         [XmlArrayItem("property")]
-        public Property[] propertys;
+        public Property[] properties;
 
 
         /// <summary>
@@ -135,13 +135,13 @@ namespace TMX
         public bool tryString(string key, out string value, string def = "")
         {
             value = def;
-            if (propertys == null)
+            if (properties == null)
                 return false;
-            for (int i = 0; i < propertys.Length; i++)
+            for (int i = 0; i < properties.Length; i++)
             {
-                if (propertys[i].name.Equals(key))
+                if (properties[i].name.Equals(key))
                 {
-                    value = propertys[i].value;
+                    value = properties[i].value;
                     return true;
                 }
             }
@@ -156,13 +156,13 @@ namespace TMX
         public bool tryText(string key, out string value, string def = "")
         {
             value = def;
-            if (propertys == null)
+            if (properties == null)
                 return false;
-            for (int i = 0; i < propertys.Length; i++)
+            for (int i = 0; i < properties.Length; i++)
             {
-                if (propertys[i].name.Equals(key))
+                if (properties[i].name.Equals(key))
                 {
-                    value = propertys[i].text;
+                    value = properties[i].text;
                     return true;
                 }
             }
